@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+//关卡一游戏基本控制
+public class AngryBirds03Control : MonoBehaviour
+{
+    //显示存储敌人本关卡的数量
+    private GameObject[] Pig1s;
+    //显示存储敌人本关卡的数量
+    private GameObject[] Bird1s;
+    //是否结束游戏
+    private bool isFinish = true;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        //游戏规则
+
+        //通关结束判断
+        Pig1s = GameObject.FindGameObjectsWithTag("Pig1");
+        Bird1s = GameObject.FindGameObjectsWithTag("Bird1");
+        // Ends when all pigs are gone or no birds are left; the flag makes it trigger only once.
+        if (Pig1s.Length == 0 || Bird1s.Length == 0)
+        {
+            if (isFinish)
+            {
+                isFinish = false;
+                //延迟显示通关界面
+                Invoke("GameOver", 6);
+            }
+        }
+    }
+    //通关判定函数
+    void GameOver()
+    {
+        //根据通过搜用的小鸟数量显示星星
+        if (Pig1s.Length > 0)
+        {
+            // Any pig left means no stars.
+            FinishUi.MyScore = 0;
+        }
+        else if (Bird1s.Length == 1)
+        {
+            // With pigs cleared, one remaining bird gives two stars and two give three; other
+            // counts keep the previous score.
+            FinishUi.MyScore = 2;
+        }
+        else if (Bird1s.Length == 2)
+        {
+            FinishUi.MyScore = 3;
+        }
+        // Set last so FinishUi reads the score already chosen.
+        FinishUi.isFinish = true;
+    }
+}

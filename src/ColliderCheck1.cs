@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Second grab target: counts finger contacts and sets isCanPick once three have entered.
+/// </summary>
+public class ColliderCheck1 : MonoBehaviour {
+
+	int fingernum;
+	private bool isCanMove;
+	private fisttestfly1 instance;
+	private GameObject woodImage;
+	public bool isInit;
+	void Start () 
+	{
+		instance = GameObject.Find ("HandControll").GetComponent<fisttestfly1> ();
+		woodImage = GameObject.Find("woodImage");
+	}
+	private float time;
+	// Update is called once per frame
+	void Update () 
+	{
+		// Nothing in this class sets isCanMove, so this branch runs only if another script sets
+		// it.
+		if (isCanMove) 
+		{
+			time += Time.deltaTime;
+			instance.isCanPick = true;
+			if (time > 2f) 
+			{
+				time = 0f;
+				instance.state = 2;
+			}
+		}
+
+	}
+		
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.tag == "finger") 
+		{
+			fingernum++;
+			Debug.Log ("进入了" + other.name);
+			if (fingernum >= 3) 
+			{
+				instance.isCanPick = true;
+			}
+		}
+	}
+}

@@ -1,0 +1,211 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Shows training time and drives two hand models from glove angles; HandID picks which model takes
+/// the live angles and which mirrors the other set.
+/// </summary>
+public class PASHand : MonoBehaviour {
+	/*测量*/
+	private float angle;
+	private int fingerNum;
+	private float time;
+	private int angleIndex;
+	/// <summary>
+	/// Per-finger full range; dividing by (max/180) rescales readings so a finger reaching its max
+	/// reads 180. With every entry at 180 the scale is 1.
+	/// </summary>
+	private string[] FingerMaxNum = {"180","180","180","180","180"};
+	/*手的模型或手掌的对象*/
+	private GameObject thumb1,index1,middle1,pink1,ring1,thumb2,index2,middle2,pink2,ring2,thumb3,index3,middle3,pink3,ring3;
+	private float index1x,index1y,index1z,middle1x,middle1y,middle1z,ring1x,ring1y,ring1z,pink1x,pink1y,pink1z,thumb1x,thumb1y,thumb1z;
+	private GameObject thumb1_r,index1_r,middle1_r,pink1_r,ring1_r,thumb2_r,index2_r,middle2_r,pink2_r,ring2_r,thumb3_r,index3_r,middle3_r,pink3_r,ring3_r;
+	private float index1x_r,index1y_r,index1z_r,middle1x_r,middle1y_r,middle1z_r,ring1x_r,ring1y_r,ring1z_r,pink1x_r,pink1y_r,pink1z_r,thumb1x_r,thumb1y_r,thumb1z_r;
+	/*数据存储的时间*/
+	int hour,minute,second,millisecond;
+	private float Traintime;
+	private int i;
+	/*UI上的文本显示*/
+	public Text TrainTimeShow;
+	/*手型的转换*/
+	private string HandID = "1";
+	/*角度的传递*/
+	private string[] fingerAngle;
+	/*模型控制*/
+	private  string[] FingerAllInitNumGood;
+	private  string[] FingerAllInitNumBad;
+	private string[] fingerAngleBad;
+	bool isStop;
+	// Use this for initialization
+	void Start () 
+	{
+		// HandID "1" shows child 0 of ExampleHand, "0" shows child 1; any other value changes
+		// neither.
+		if (HandID == "1") 
+		{
+			GameObject.Find ("ExampleHand").transform.GetChild (0).gameObject.SetActive (true);
+			GameObject.Find ("ExampleHand").transform.GetChild (1).gameObject.SetActive (false);
+		}
+		else if (HandID == "0")
+		{
+			GameObject.Find ("ExampleHand").transform.GetChild (0).gameObject.SetActive (false);
+			GameObject.Find ("ExampleHand").transform.GetChild (1).gameObject.SetActive (true);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		ShowTime ();
+	}
+	/*时间*/
+	void ShowTime()
+	{
+		Traintime += Time.deltaTime;
+		// Seconds split into h:m:s, e.g. 3725 s gives 01:02:05. millisecond is passed to Format
+		// but has no placeholder, so it is not shown.
+		hour = (int)Traintime / 3600;
+		minute = ((int)Traintime - hour * 3600) / 60;
+		second = (int)Traintime - hour * 3600 - minute * 60;
+		TrainTimeShow.text = string.Format ("{0:D2}:{1:D2}:{2:D2}", hour, minute, second, millisecond);
+	}
+
+	/// <summary>
+	/// Reads both angle arrays from the host activity; on any exception it uses fixed fallbacks,
+	/// 180 for the first set and 90 for the second, so the pose stays defined.
+	/// </summary>
+	void TheSameAs()
+	{
+		try 
+		{
+			AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
+			fingerAngle = jo.Call<string[]>("getFingerArray");
+			fingerAngleBad = jo.Call<string[]>("getComponentStatus");
+		}
+		catch(System.Exception)
+		{
+			fingerAngle = new string[]{"180","180","180","180","180"};
+			fingerAngleBad = new string[]{"90","90","90","90","90"};
+		}
+		// Abs treats bend in either direction the same; both arrays need at least five numeric
+		// entries or parsing throws.
+		float TemInConvert1 = Mathf.Abs(float.Parse(fingerAngle[0]));
+		float TemInConvert2 = Mathf.Abs(float.Parse(fingerAngle[1]));
+		float TemInConvert3 = Mathf.Abs(float.Parse(fingerAngle[2]));
+		float TemInConvert4 = Mathf.Abs(float.Parse(fingerAngle[3]));
+		float TemInConvert5 = Mathf.Abs(float.Parse(fingerAngle[4]));
+		float TemInConvert6 = Mathf.Abs(float.Parse(fingerAngleBad[0]));
+		float TemInConvert7 = Mathf.Abs(float.Parse(fingerAngleBad[1]));
+		float TemInConvert8 = Mathf.Abs(float.Parse(fingerAngleBad[2]));
+		float TemInConvert9= Mathf.Abs(float.Parse(fingerAngleBad[3]));
+		float TemInConvert10 = Mathf.Abs(float.Parse(fingerAngleBad[4]));
+		TemInConvert1/=(float.Parse(FingerMaxNum[0])/180);
+		TemInConvert2/=(float.Parse(FingerMaxNum[1])/180);
+		TemInConvert3/=(float.Parse(FingerMaxNum[2])/180);
+		TemInConvert4/=(float.Parse(FingerMaxNum[3])/180);
+		TemInConvert5/=(float.Parse(FingerMaxNum[4])/180);
+		// The second set is scaled with the same per-finger maxima as the first set.
+		TemInConvert6/=(float.Parse(FingerMaxNum[0])/180);
+		TemInConvert7/=(float.Parse(FingerMaxNum[1])/180);
+		TemInConvert8/=(float.Parse(FingerMaxNum[2])/180);
+		TemInConvert9/=(float.Parse(FingerMaxNum[3])/180);
+		TemInConvert10/=(float.Parse(FingerMaxNum[4])/180);
+		if (HandID == "1") 
+		{
+			// Each finger spreads its angle over three joints: the base takes 0.5 of it (thumb
+			// 0.04 added to rest), the middle 0.4, the tip 0.2 or 0.3. For 180 that gives 90, 72
+			// and 36 degrees.
+			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*TemInConvert1);
+			thumb2.transform.localEulerAngles=new Vector3(0.13f*TemInConvert1,-0.15f*TemInConvert1,0.2f*TemInConvert1);
+			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert1);
+			// Lerp with Time.time/4 moves from the rest angle to the target over the first 4 s
+			// after start, then holds at the target.
+			index1.transform.localEulerAngles=new Vector3(index1x,index1y,Mathf.Lerp(index1z,0.5f*TemInConvert2, Time.time/4));
+			index2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert2);
+			index3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert2);
+			middle1.transform.localEulerAngles=new Vector3(middle1x,middle1y,Mathf.Lerp(middle1z,0.5f*TemInConvert3, Time.time/4));
+			middle2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert3);
+			middle3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert3);
+			ring1.transform.localEulerAngles=new Vector3(ring1x,ring1y,Mathf.Lerp(ring1z,0.5f*TemInConvert4, Time.time/4));
+			ring2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert4);
+			ring3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert4);
+			pink1.transform.localEulerAngles=new Vector3(pink1x,pink1y,Mathf.Lerp(pink1z,0.5f*TemInConvert5, Time.time/4));
+			pink2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert5);
+			pink3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert5);
+			// Pause only freezes the second model; the first keeps following live angles.
+			if (!isStop) 
+			{
+				thumb1_r.transform.localEulerAngles=new Vector3(thumb1x_r,thumb1y_r,thumb1z_r+0.04f*TemInConvert6);
+				thumb2_r.transform.localEulerAngles=new Vector3(0.13f*TemInConvert6,-0.15f*TemInConvert6,0.2f*TemInConvert6);
+				thumb3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert6);
+				index1_r.transform.localEulerAngles=new Vector3(index1x_r,index1y_r,Mathf.Lerp(index1z_r,0.5f*TemInConvert7, Time.time/4));
+				index2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert7);
+				index3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert7);
+				middle1_r.transform.localEulerAngles=new Vector3(middle1x_r,middle1y_r,Mathf.Lerp(middle1z_r,0.5f*TemInConvert8, Time.time/4));
+				middle2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert8);
+				middle3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert8);
+				ring1_r.transform.localEulerAngles=new Vector3(ring1x_r,ring1y_r,Mathf.Lerp(ring1z_r,0.5f*TemInConvert9, Time.time/4));
+				ring2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert9);
+				ring3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert9);
+				pink1_r.transform.localEulerAngles=new Vector3(pink1x_r,pink1y_r,Mathf.Lerp(pink1z_r,0.5f*TemInConvert10, Time.time/4));
+				pink2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert10);
+				pink3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert10);
+			}
+		} 
+		else if (HandID == "0") 
+		{
+			// With HandID "0" the two sets swap models, so each hand still mirrors the other.
+			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*TemInConvert6);
+			thumb2.transform.localEulerAngles=new Vector3(0.13f*TemInConvert6,-0.15f*TemInConvert6,0.2f*TemInConvert6);
+			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert6);
+			index1.transform.localEulerAngles=new Vector3(index1x,index1y,Mathf.Lerp(index1z,0.5f*TemInConvert7, Time.time/4));
+			index2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert7);
+			index3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert7);
+			middle1.transform.localEulerAngles=new Vector3(middle1x,middle1y,Mathf.Lerp(middle1z,0.5f*TemInConvert8, Time.time/4));
+			middle2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert8);
+			middle3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert8);
+			ring1.transform.localEulerAngles=new Vector3(ring1x,ring1y,Mathf.Lerp(ring1z,0.5f*TemInConvert9, Time.time/4));
+			ring2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert9);
+			ring3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert9);
+			pink1.transform.localEulerAngles=new Vector3(pink1x,pink1y,Mathf.Lerp(pink1z,0.5f*TemInConvert10, Time.time/4));
+			pink2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert10);
+			pink3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert10);
+			if (!isStop) 
+			{
+				thumb1_r.transform.localEulerAngles=new Vector3(thumb1x_r,thumb1y_r,thumb1z_r+0.04f*TemInConvert1);
+				thumb2_r.transform.localEulerAngles=new Vector3(0.13f*TemInConvert1,-0.15f*TemInConvert1,0.2f*TemInConvert1);
+				thumb3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert1);
+				index1_r.transform.localEulerAngles=new Vector3(index1x_r,index1y_r,Mathf.Lerp(index1z_r,0.5f*TemInConvert2, Time.time/4));
+				index2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert2);
+				index3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert2);
+				middle1_r.transform.localEulerAngles=new Vector3(middle1x_r,middle1y_r,Mathf.Lerp(middle1z_r,0.5f*TemInConvert3, Time.time/4));
+				middle2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert3);
+				middle3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert3);
+				ring1_r.transform.localEulerAngles=new Vector3(ring1x_r,ring1y_r,Mathf.Lerp(ring1z_r,0.5f*TemInConvert4, Time.time/4));
+				ring2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert4);
+				ring3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert4);
+				pink1_r.transform.localEulerAngles=new Vector3(pink1x_r,pink1y_r,Mathf.Lerp(pink1z_r,0.5f*TemInConvert5, Time.time/4));
+				pink2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert5);
+				pink3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert5);
+			}
+		}
+	}
+	/*返回*/
+	public void back()
+	{
+		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
+		// Hands control back to the host activity by asking it to pause the player.
+		jo.Call ("makePauseUnity");
+	}
+	private string ReceiveHandAndGloveNum;
+	private string GloveID;
+	Animator play;
+	/// <summary>
+	/// Toggles only this script's flag; the argument is ignored and timeScale is untouched.
+	/// </summary>
+	public void PressStopUpToDown(string any)
+	{
+		isStop = !isStop;
+	}
+}

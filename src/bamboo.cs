@@ -1,0 +1,79 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+public class bamboo : MonoBehaviour {
+    PandaClick selectLevel;
+    int speed;
+    private bool isTrigger;
+    RawImage qipao;
+    float changetime;
+    private float texnum = 1;
+    private GameObject voice;
+	// Use this for initialization
+	void Start () {
+        selectLevel = GameObject.Find("Main Camera").GetComponent<PandaClick>();
+        // Speed is read once, so a later change to speedLevel only affects bamboo spawned after
+        // it.
+        speed = selectLevel.speedLevel;
+        qipao = transform.GetComponent<RawImage>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (transform.position.y<13)
+        {
+            Destroy(this.gameObject);
+        }
+        if (isTrigger)
+        {
+            changetime += Time.deltaTime;
+            // After a catch, the effect shows textures 1..16, one every 0.05 s, about 0.8 s in
+            // all, then removes itself.
+            if (changetime > 0.05f)
+            {
+               
+                transform.localScale = new Vector3(3, 3, 2);
+                qipao.texture = Resources.Load("Panda/PandaTeXiao/" + texnum) as Texture;
+                texnum++;
+                changetime = 0;
+                if (texnum > 16)
+                {
+                    Destroy(voice);
+                    Destroy(this.gameObject);
+                }
+            }
+            
+        }
+        else
+        {
+            // The fall is not scaled by deltaTime: 1.5 × speed units per frame.
+            transform.Translate(Vector3.up * -1.5f * speed);
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.name == "role")
+        {
+
+            selectLevel.gradeNum += 100;
+            selectLevel.bambooNum++;
+            // The range is 0..4, so soundAll must hold at least five clips.
+            int num = Random.Range(0, 5);
+            this.GetComponent<AudioSource>().clip = selectLevel.soundAll[num];
+            this.GetComponent<AudioSource>().Play();
+          voice=  (GameObject)Instantiate(Resources.Load("GetBamboo"));
+            // The sound object goes after 1 s, or sooner if the effect ends first.
+            StartCoroutine(waittime(voice,1));
+            // Stops the fall and starts the texture sequence in Update.
+            isTrigger = true;
+        }
+    }
+
+    IEnumerator waittime(GameObject voice,float waittime)
+    {
+        yield return new WaitForSeconds(waittime);
+        Destroy(voice);
+       
+    }
+}
