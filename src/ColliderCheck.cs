@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Grabbable object: two finger contacts attach it to the hand, draw it in, and report to
-/// fisttestfly1 through state.
+/// fisttestmove through state.
 /// </summary>
 public class ColliderCheck : MonoBehaviour {
 
@@ -11,13 +11,13 @@ public class ColliderCheck : MonoBehaviour {
 	public bool move;
 	private int fingernum;
 	int removeFingerNum = 5;
-	private fisttestfly1 instance;
+	private fisttestmove instance;
 	private Rigidbody thingRigibody;
 	private Vector3 target;
 	private float time;
 	void Start()
 	{
-		instance = GameObject.Find ("HandControll").GetComponent<fisttestfly1> ();
+		instance = GameObject.Find ("HandControll").GetComponent<fisttestmove> ();
 		thingRigibody = this.gameObject.GetComponent<Rigidbody> ();
 	}
 	// Update is called once per frame

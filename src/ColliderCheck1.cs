@@ -7,12 +7,12 @@ public class ColliderCheck1 : MonoBehaviour {
 
 	int fingernum;
 	private bool isCanMove;
-	private fisttestfly1 instance;
+	private fisttestmove instance;
 	private GameObject woodImage;
 	public bool isInit;
 	void Start () 
 	{
-		instance = GameObject.Find ("HandControll").GetComponent<fisttestfly1> ();
+		instance = GameObject.Find ("HandControll").GetComponent<fisttestmove> ();
 		woodImage = GameObject.Find("woodImage");
 	}
 	private float time;

@@ -37,5 +37,7 @@ public enum GestureType //定义手势类型
 	FarJointsBending,   // 远端指间关节屈曲
 	FiveFingersAdduct,   // 五指并拢
 	FourFingersAdduct,   // 四指并拢
-	FiveFingersStretch     // 五指外张
+	FiveFingersStretch,     // 五指外张
+
+	NoGesture  // 无手势
 }
