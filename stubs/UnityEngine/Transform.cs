@@ -83,13 +83,6 @@ namespace UnityEngine
             eulerAngles = new Vector3(pitch, yaw, 0f);
         }
 
-        public Transform Find(string childName)
-        {
-            foreach (Transform child in children)
-                if (child.name == childName) return child;
-            return null;
-        }
-
         static float Wrap(float angle)
         {
             angle %= 360f;
