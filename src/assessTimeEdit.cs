@@ -117,10 +117,12 @@ public class assessTimeEdit : MonoBehaviour
         // Ceil to hundredths and then Round gives whole seconds, e.g. 12.341 becomes 12.35 and
         // then 12. The result includes the 10-second hold.
         ResultTime = Mathf.Round(Mathf.Ceil(alltime * 100) / 100);
-        // isAdd tells AssessAniControll to move on. justAngle is not reset, so the next movement
-        // is compared against the previous peak.
+        // isAdd tells AssessAniControll to move on. justAngle and justdisplacement are reset, so
+        // the next movement is timed from its own peak.
         assessAniControll.isAdd = true;
         time = 0;
+        justAngle = 0;
+        justdisplacement = 0;
         isComplete = false;
         alltime = 0;
         AllTimeList.Add(ResultTime);
