@@ -200,9 +200,9 @@ public class fire : MonoBehaviour {
     }
 
     /// <summary>
-    /// Life drops first, then icons life..life-attackpower+1 are hidden. From life 5, a hit of 1
-    /// hides child 4. Once the index goes negative, GetChild throws, it is rethrown and the flash
-    /// is skipped.
+    /// Life drops first, then icons life..life+attackpower-1 are hidden. From life 5, a hit of 2
+    /// hides children 3 and 4. Once the index goes negative, GetChild throws, it is rethrown and the
+    /// flash is skipped.
     /// </summary>
     public void ChangeMaterial(int attackpower)
     {
@@ -211,7 +211,7 @@ public class fire : MonoBehaviour {
         {
             for (int i = 0; i < attackpower; i++)
             {
-                GameObject.Find("life").transform.GetChild(life-i).gameObject.SetActive(false); 
+                GameObject.Find("life").transform.GetChild(life+i).gameObject.SetActive(false); 
             }
             
         }

@@ -114,8 +114,8 @@ public class CannonTests : EngineTest
         Enemy enemy = Spawn("enemy/smallenemy", 0f).GetComponent<Enemy>();
         enemy.life = life;
         RunFrames(1);
-        enemy.SendMessage("OnTriggerEnter", Other(shot));
-        enemy.SendMessage("OnTriggerEnter", Other("rock", "Untagged"));
+        enemy.gameObject.SendMessage("OnTriggerEnter", Other(shot));
+        enemy.gameObject.SendMessage("OnTriggerEnter", Other("rock", "Untagged"));
         RunFrames(1);
         Assert.Equal(left, enemy.life);
         Assert.Equal(100, cannon.score);
@@ -138,14 +138,14 @@ public class CannonTests : EngineTest
     [Theory]
     [InlineData(1, 4)]
     [InlineData(2, 3)]
-    public void AnAttackHidesALifeIconPerPoint(int power, int shown)
+    public void AnAttackHidesTheLastLifeIconsOnePerPoint(int power, int shown)
     {
         Build();
         GameObject enemy = Spawn("enemy/smallenemy", 0f);
         enemy.GetComponent<Enemy>().attackpower = power;
         RunFrames(1);
         enemy.SendMessage("attack");
-        Assert.Equal(shown, IconsShown());
+        for (int i = 0; i < 5; i++) Assert.Equal(i < shown, icons.transform.GetChild(i).gameObject.activeSelf);
     }
 
     [Theory]
@@ -200,7 +200,7 @@ public class CannonTests : EngineTest
         SceneManager.Register("Tank Game 1", Build);
         SceneManager.LoadScene("Tank Game 1");
         fire first = cannon;
-        GameObject.Find("Canvas").AddComponent<btnPress>().SendMessage("back", null);
+        GameObject.Find("Canvas").AddComponent<btnPress>().gameObject.SendMessage("back");
         HostActivity.UnitySendMessage("Canvas", "reset", "");
         Assert.Equal(new[] { "makePauseUnity()" }, host.Calls);
         Assert.Equal("Tank Game 1", SceneManager.GetActiveScene().name);

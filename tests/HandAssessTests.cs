@@ -51,7 +51,8 @@ public class HandAssessTests : EngineTest
 
     GameObject Panel(string name)
     {
-        return canvas.transform.Find(name).gameObject;
+        for (int i = 0; ; i++)
+            if (canvas.transform.GetChild(i).name == name) return canvas.transform.GetChild(i).gameObject;
     }
 
     string Live(int slot)
