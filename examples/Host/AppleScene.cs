@@ -28,10 +28,11 @@ public static class AppleScene
         catchApple.Girl = new GameObject("Girl");
         catchApple.Girl.AddComponent<Animator>();
         catchApple.Girl.transform.position = new Vector3(300f, 0f, 277f);
+        // Apples under x 301 fly to zhulouright, the rest to zhulouleft (chosen each frame): each basket lies on its apples' side.
         catchApple.zhulouleft = new GameObject("zhulouleft");
-        catchApple.zhulouleft.transform.position = new Vector3(288f, 0f, 277f);
+        catchApple.zhulouleft.transform.position = new Vector3(312f, 0f, 277f);
         catchApple.zhulouright = new GameObject("zhulouright");
-        catchApple.zhulouright.transform.position = new Vector3(312f, 0f, 277f);
+        catchApple.zhulouright.transform.position = new Vector3(288f, 0f, 277f);
         catchApple.Tip = NewText("Tip");
         catchApple.TipOther = NewText("TipOther");
         CatchUIClick ui = control.AddComponent<CatchUIClick>();
