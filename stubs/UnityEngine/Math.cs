@@ -64,8 +64,10 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 origin;
+        Vector3 normal;
+        public Vector3 direction { get { return normal; } set { normal = value.normalized; } }
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; normal = direction.normalized; }
         public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
