@@ -1,21 +1,14 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class GestureTests : EngineTest, IDisposable
+public class GestureTests : EngineTest
 {
     class Receiver : MonoBehaviour
     {
         public TBComponent got;
         void OnTap(TBTap tap) { got = tap; }
         void OnLongPress(TBLongPress press) { got = press; }
-    }
-
-    // Scripts left subscribed by a test would hear the next test's fingers: the touch screen's events start empty.
-    public void Dispose()
-    {
-        foreach (FieldInfo f in typeof(FingerGestures).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) f.SetValue(null, null);
     }
 
     static Camera MainCamera()

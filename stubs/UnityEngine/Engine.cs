@@ -73,7 +73,7 @@ namespace UnityEngine
         /// <summary>Clears every object, timer, key, scene and the host for the next run.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in SceneObjects()) DestroyNow(go);
             objects.Clear();
             destroyQueue.Clear();
             invokes.Clear();
@@ -144,6 +144,7 @@ namespace UnityEngine
             Component c = obj as Component;
             if (go != null)
             {
+                if (go.activeInHierarchy) go.ActivationChanged(false);
                 if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
                 MarkTree(go);
             }
