@@ -159,7 +159,7 @@ public class TipMoveChange : MonoBehaviour {
                             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
                             jo.Call("sendToAndroidGameResult", index * 100 + 100);
-                            jo.Call("sendToAndroidBreah", 0);
+                            jo.Call("sendToAndroidBreath", 0);
                             isSendToAndroid = false;
                         }
                     }
@@ -199,7 +199,7 @@ public class TipMoveChange : MonoBehaviour {
                         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
                         jo.Call("sendToAndroidGameResult", index * 100 + 100);
-                        jo.Call("sendToAndroidBreah", 0);
+                        jo.Call("sendToAndroidBreath", 0);
                         isSendToAndroid = false;
                     }
                 }
@@ -244,8 +244,8 @@ public class TipMoveChange : MonoBehaviour {
             GameObject rightvoice = Instantiate(Resources.Load("pressVoice" + songNow[index])) as GameObject;//对应按键的音高进行讯响输出
             rightvoice.transform.parent = GameObject.Find("voice").transform;
             index++;
-            // Coroutines started after the increment see the advanced index. InitMaterial reads
-            // index − 1 to reach the note just played.
+            // Coroutines started after the increment see the advanced index. InitMaterial and
+            // ButtonDrop read index − 1 to reach the note just played.
             StartCoroutine(InitMaterial());//高度恢复
             StartCoroutine(ButtonDrop());//下沉
             // The sound object is destroyed after 3 s.
@@ -579,8 +579,8 @@ public class TipMoveChange : MonoBehaviour {
 
     IEnumerator ButtonDrop()
     {
-        GameObject buttonleft = Use.transform.GetChild(songNow[index] + 6).gameObject;
-        GameObject buttonright = Use.transform.GetChild(songNow[index] - 1).gameObject;
+        GameObject buttonleft = Use.transform.GetChild(songNow[index - 1] + 6).gameObject;
+        GameObject buttonright = Use.transform.GetChild(songNow[index - 1] - 1).gameObject;
         // Lerp clamps t to 0..1, so depth grows with play time. At Time.time 35 it is −0.005, and
         // from 70 s on it is −0.01.
         buttonleft.transform.GetChild(0).localPosition = new Vector3(0, 0, Mathf.Lerp(0, -1e-2f, Time.time / 70f));//琴键按下去
