@@ -50,12 +50,35 @@ public class PASHand : MonoBehaviour {
 			GameObject.Find ("ExampleHand").transform.GetChild (0).gameObject.SetActive (false);
 			GameObject.Find ("ExampleHand").transform.GetChild (1).gameObject.SetActive (true);
 		}
+		// The first model's bones are the "_l" joints, the second's the "_r" ones; the base joints'
+		// rest angles are kept, as the poses are built on them.
+		thumb1 = GameObject.Find ("thumb1_l"); thumb2 = GameObject.Find ("thumb2_l"); thumb3 = GameObject.Find ("thumb3_l");
+		index1 = GameObject.Find ("index1_l"); index2 = GameObject.Find ("index2_l"); index3 = GameObject.Find ("index3_l");
+		middle1 = GameObject.Find ("middle1_l"); middle2 = GameObject.Find ("middle2_l"); middle3 = GameObject.Find ("middle3_l");
+		ring1 = GameObject.Find ("ring1_l"); ring2 = GameObject.Find ("ring2_l"); ring3 = GameObject.Find ("ring3_l");
+		pink1 = GameObject.Find ("pinky2_l"); pink2 = GameObject.Find ("pinky3_l"); pink3 = GameObject.Find ("pinky4_l");
+		thumb1x = thumb1.transform.localEulerAngles.x; thumb1y = thumb1.transform.localEulerAngles.y; thumb1z = thumb1.transform.localEulerAngles.z;
+		index1x = index1.transform.localEulerAngles.x; index1y = index1.transform.localEulerAngles.y; index1z = index1.transform.localEulerAngles.z;
+		middle1x = middle1.transform.localEulerAngles.x; middle1y = middle1.transform.localEulerAngles.y; middle1z = middle1.transform.localEulerAngles.z;
+		ring1x = ring1.transform.localEulerAngles.x; ring1y = ring1.transform.localEulerAngles.y; ring1z = ring1.transform.localEulerAngles.z;
+		pink1x = pink1.transform.localEulerAngles.x; pink1y = pink1.transform.localEulerAngles.y; pink1z = pink1.transform.localEulerAngles.z;
+		thumb1_r = GameObject.Find ("thumb1_r"); thumb2_r = GameObject.Find ("thumb2_r"); thumb3_r = GameObject.Find ("thumb3_r");
+		index1_r = GameObject.Find ("index1_r"); index2_r = GameObject.Find ("index2_r"); index3_r = GameObject.Find ("index3_r");
+		middle1_r = GameObject.Find ("middle1_r"); middle2_r = GameObject.Find ("middle2_r"); middle3_r = GameObject.Find ("middle3_r");
+		ring1_r = GameObject.Find ("ring1_r"); ring2_r = GameObject.Find ("ring2_r"); ring3_r = GameObject.Find ("ring3_r");
+		pink1_r = GameObject.Find ("pinky2_r"); pink2_r = GameObject.Find ("pinky3_r"); pink3_r = GameObject.Find ("pinky4_r");
+		thumb1x_r = thumb1_r.transform.localEulerAngles.x; thumb1y_r = thumb1_r.transform.localEulerAngles.y; thumb1z_r = thumb1_r.transform.localEulerAngles.z;
+		index1x_r = index1_r.transform.localEulerAngles.x; index1y_r = index1_r.transform.localEulerAngles.y; index1z_r = index1_r.transform.localEulerAngles.z;
+		middle1x_r = middle1_r.transform.localEulerAngles.x; middle1y_r = middle1_r.transform.localEulerAngles.y; middle1z_r = middle1_r.transform.localEulerAngles.z;
+		ring1x_r = ring1_r.transform.localEulerAngles.x; ring1y_r = ring1_r.transform.localEulerAngles.y; ring1z_r = ring1_r.transform.localEulerAngles.z;
+		pink1x_r = pink1_r.transform.localEulerAngles.x; pink1y_r = pink1_r.transform.localEulerAngles.y; pink1z_r = pink1_r.transform.localEulerAngles.z;
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
 		ShowTime ();
+		TheSameAs ();
 	}
 	/*时间*/
 	void ShowTime()

@@ -8,10 +8,10 @@ public class PASpassivity : MonoBehaviour
 {
     float angle;
     /// <summary>
-    /// Only 1 to 5 move anything: 1 thumb, 2 index, 3 middle, 4 ring, 5 pinky. It defaults to 0 and
-    /// nothing shown here sets it, so without an outside change no finger moves.
+    /// Set by the scene. Only 1 to 5 move anything: 1 thumb, 2 index, 3 middle, 4 ring, 5 pinky;
+    /// the default 0 moves no finger.
     /// </summary>
-    int fingerNum;
+    public int fingerNum;
     float time;
     int angleIndex;
     GameObject thumb1, index1, middle1, pink1, ring1;
