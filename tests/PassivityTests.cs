@@ -291,7 +291,7 @@ public class PassivityTests : EngineTest
         float ring = Z("ring2_l");
         GameObject other = new GameObject("tip");
         other.tag = tag;
-        counter.SendMessage("OnTriggerEnter", other.AddComponent<Collider>());
+        counter.gameObject.SendMessage("OnTriggerEnter", other.AddComponent<Collider>());
         RunFrames(20);
         Assert.Equal(movesOn, Z("ring2_l") != ring);
     }
