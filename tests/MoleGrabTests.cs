@@ -32,7 +32,7 @@ public class MoleTests : EngineTest
     }
 
     // One frame with fingers 1-4 all at the given angle, so their mean is that angle.
-    void Frame(string angle)
+    void FrameAt(string angle)
     {
         host.FingerArray = new[] { "0", angle, angle, angle, angle };
         RunFrames(1);
@@ -47,7 +47,7 @@ public class MoleTests : EngineTest
     {
         Build();
         Random.InitState(seed);
-        Frame("100");
+        FrameAt("100");
         GameObject chosen = Chosen();
         Assert.Equal(mole, chosen.name);
         Assert.True(chosen.GetComponent<Animator>().GetBool("Open"));
@@ -56,10 +56,10 @@ public class MoleTests : EngineTest
         chosen.SendMessage("Open");
         Assert.True(manager.Play);
         chosen.SendMessage("CanMoveChuiZi");
-        Frame("100");
-        Frame("120");
+        FrameAt("100");
+        FrameAt("120");
         chosen.SendMessage("Close");
-        Frame("120");
+        FrameAt("120");
         Assert.True(hammer.GetComponent<Animator>().GetBool("Hit"));
         Assert.True(chosen.GetComponent<Animator>().GetBool("Touch"));
         AudioSource sound = chosen.GetComponent<AudioSource>();
@@ -84,10 +84,10 @@ public class MoleTests : EngineTest
     public void AfterAMoleEventOnlyAnOpenThenClosedHandHits(bool canMove, string angles, int hits)
     {
         Build();
-        Frame("100");
+        FrameAt("100");
         Chosen().SendMessage("CanMoveChuiZi");
         moles.canmove = canMove;
-        foreach (string angle in angles.Split(' ')) Frame(angle);
+        foreach (string angle in angles.Split(' ')) FrameAt(angle);
         Assert.Equal(hits, manager.CatchCount);
     }
 
