@@ -30,8 +30,6 @@ namespace UnityEngine
         public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
         public void SetTrigger(string name) { parameters[name] = true; }
 
         internal override Component CloneFor(GameObject owner)
@@ -155,10 +153,7 @@ namespace UnityEngine
 
     public class SpringJoint2D : Joint2D { }
 
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
+    public class Collider : Component { }
 
     public class Collider2D : Behaviour { }
 
@@ -170,6 +165,5 @@ namespace UnityEngine
     public class Collision2D
     {
         public Vector2 relativeVelocity;
-        public GameObject gameObject;
     }
 }
