@@ -123,6 +123,25 @@ public class CannonTests : EngineTest
         Assert.Equal(left == 0f, enemy.GetComponent<Animator>().GetBool("death"));
     }
 
+    [Fact]
+    public void OneEnemyDiesWhileAnotherWalksOnAndAttacks()
+    {
+        Build();
+        GameObject dying = Spawn("enemy/smallenemy", 0f), living = Spawn("enemy/smallenemy", 1f);
+        RunFrames(1);
+        for (int i = 0; i < 5; i++) dying.SendMessage("OnTriggerEnter", Other("bullet(Clone)"));
+        RunFrames(1);
+        Assert.True(dying.GetComponent<Animator>().GetBool("death"));
+        dying.SendMessage("death");
+        RunFrames(1);
+        Assert.True(dying == null);
+        Assert.False(living.GetComponent<Animator>().GetBool("death"));
+        Assert.Equal(1f - 0.6f * Frame, living.transform.position.x, 4);
+        living.SendMessage("attack");
+        Assert.Equal(4, IconsShown());
+        Assert.False(Spawn("enemy/smallenemy", 1f).GetComponent<Animator>().GetBool("death"));
+    }
+
     [Theory]
     [InlineData(0f, false)]
     [InlineData(-2.3f, true)]

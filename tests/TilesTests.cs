@@ -92,6 +92,7 @@ public class TilesTests : EngineTest
         Input.PressKey(KeyCode.Return);
         RunFrames(1);
         Assert.Equal("Start", SceneManager.GetActiveScene().name);
+        Assert.DoesNotContain(Engine.Logged, line => line.Contains("Exception"));
         Input.PressKey(KeyCode.Space);
         RunFrames(1);
         Assert.Equal("PianoTest", SceneManager.GetActiveScene().name);

@@ -23,7 +23,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1f;
 
         public void SetInteger(string name, int value) { parameters[name] = value; }
@@ -35,7 +35,7 @@ namespace UnityEngine
         internal override Component CloneFor(GameObject owner)
         {
             Animator copy = (Animator)base.CloneFor(owner);
-            foreach (KeyValuePair<string, object> p in parameters) copy.parameters[p.Key] = p.Value;
+            copy.parameters = new Dictionary<string, object>(parameters);
             return copy;
         }
     }
@@ -91,18 +91,32 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        readonly Dictionary<int, float> weights = new Dictionary<int, float>();
+        Dictionary<int, float> weights = new Dictionary<int, float>();
         public void SetBlendShapeWeight(int index, float value) { weights[index] = value; }
         public float GetBlendShapeWeight(int index) { float w; return weights.TryGetValue(index, out w) ? w : 0f; }
+
+        internal override Component CloneFor(GameObject owner)
+        {
+            SkinnedMeshRenderer copy = (SkinnedMeshRenderer)base.CloneFor(owner);
+            copy.weights = new Dictionary<int, float>(weights);
+            return copy;
+        }
     }
 
     public class LineRenderer : Renderer
     {
-        readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
+        Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
         public float startWidth, endWidth;
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
         public Vector3 GetPosition(int index) { Vector3 p; return positions.TryGetValue(index, out p) ? p : Vector3.zero; }
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+
+        internal override Component CloneFor(GameObject owner)
+        {
+            LineRenderer copy = (LineRenderer)base.CloneFor(owner);
+            copy.positions = new Dictionary<int, Vector3>(positions);
+            return copy;
+        }
     }
 
     public enum DepthTextureMode { None = 0, Depth = 1 }

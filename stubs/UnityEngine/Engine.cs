@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static int frame;
+        internal static bool inFrame;
 
         /// <summary>What Debug printed, one entry a call.</summary>
         public static readonly List<string> Logged = new List<string>();
@@ -30,6 +31,7 @@ namespace UnityEngine
         public static void RunFrame(float frameTime)
         {
             frame++;
+            inFrame = true;
             Input.BeginFrame();
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -67,6 +69,8 @@ namespace UnityEngine
             coroutines.RemoveAll(co => co.done);
 
             ApplyDestroy();
+            inFrame = false;
+            SceneManager.LoadPending();
             Input.EndFrame();
         }
 
@@ -80,6 +84,7 @@ namespace UnityEngine
             coroutines.Clear();
             Logged.Clear();
             frame = 0;
+            inFrame = false;
             Time.time = 0f;
             Time.deltaTime = 0f;
             Time.realtimeSinceStartup = 0f;

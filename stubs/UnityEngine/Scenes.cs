@@ -93,6 +93,7 @@ namespace UnityEngine.SceneManagement
         static readonly Dictionary<string, Action> setups = new Dictionary<string, Action>();
         static readonly List<string> buildScenes = new List<string>();
         static string active = "";
+        static string pending;
 
         /// <summary>The host registers a scene: its build index comes from the order, its setup builds its objects.</summary>
         public static void Register(string name, Action setup)
@@ -105,8 +106,10 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex) { LoadScene(buildScenes[sceneBuildIndex]); }
 
+        // A script's load during a frame waits for the frame's end, as in Unity; the host's part loads at once.
         public static void LoadScene(string sceneName)
         {
+            if (Engine.inFrame) { pending = sceneName; return; }
             foreach (GameObject go in Engine.SceneObjects())
                 if (!go.keptOnLoad && go.transform.parent == null) Engine.DestroyNow(go);
             active = sceneName;
@@ -120,8 +123,16 @@ namespace UnityEngine.SceneManagement
             return new AsyncOperation();
         }
 
+        internal static void LoadPending()
+        {
+            string sceneName = pending;
+            pending = null;
+            if (sceneName != null) LoadScene(sceneName);
+        }
+
         internal static void Clear()
         {
+            pending = null;
             setups.Clear();
             buildScenes.Clear();
             active = "";
