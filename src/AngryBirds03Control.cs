@@ -44,10 +44,14 @@ public class AngryBirds03Control : MonoBehaviour
             // Any pig left means no stars.
             FinishUi.MyScore = 0;
         }
+        else if (Bird1s.Length == 0)
+        {
+            // With pigs cleared, no remaining bird gives one star, one gives two and two give
+            // three; other counts keep the previous score.
+            FinishUi.MyScore = 1;
+        }
         else if (Bird1s.Length == 1)
         {
-            // With pigs cleared, one remaining bird gives two stars and two give three; other
-            // counts keep the previous score.
             FinishUi.MyScore = 2;
         }
         else if (Bird1s.Length == 2)

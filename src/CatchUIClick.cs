@@ -53,7 +53,6 @@ public class CatchUIClick : MonoBehaviour
                 second = (int)catchapple.Endtime - hour * (int)3600 - minute * (int)60;
                 EndtimeText.text = string.Format("{0:D2}:{1:D2}", minute, second);
                 GradeText.text = catchapple.Grade.ToString();
-                // ResultUI never clears isPlaying, so Endtime keeps falling after this point.
                 if (catchapple.Endtime < 0)
                 {
                     GameObject voice = Instantiate(Resources.Load("Win")) as GameObject;
@@ -62,6 +61,7 @@ public class CatchUIClick : MonoBehaviour
                 }
                 break;
             case CatchUIState.ResultUI:
+                catchapple.isPlaying = false;
                 Canvas.transform.GetChild(2).gameObject.SetActive(false);
                 Canvas.transform.GetChild(3).gameObject.SetActive(true);
                 Canvas.transform.GetChild(0).gameObject.SetActive(true);

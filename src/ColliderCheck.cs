@@ -35,13 +35,13 @@ public class ColliderCheck : MonoBehaviour {
 			// dependent.
 			this.transform.position = new Vector3(Mathf.Lerp(this.transform.position.x , target.x ,0.03f),Mathf.Lerp(this.transform.position.y , target.y ,0.03f),Mathf.Lerp(this.transform.position.z , target.z , 0.03f));
 			instance.isCanPick = true;
-			// After 1.5 s of holding, the pick counts as done: state 2 is reported and the object
-			// is removed.
+			// After 1.5 s of holding, the pick counts as done: state 2 is reported and the hold
+			// ends, the object staying on the hand until it is dropped at the target.
 			if (time > 1.5f) 
 			{
 				time = 0;
 				instance.state = 2;
-				Destroy (this.gameObject);
+				isTwo = false;
 			}
 		}
 		// Drop path: releases the object to physics and moves the shared state from 1 to 3.

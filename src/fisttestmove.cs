@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Drives the right hand through a cycle kept in state: 4 spawns a random object, 1 replays the
-/// bend sequence, 2 moves the hand toward targetPos, 3 moves it back to sourcePos. Nothing shown
-/// here sets state to 2 or 3, so that must come from outside, for example through the public field.
+/// bend sequence, 2 moves the hand toward targetPos, 3 moves it back to sourcePos. ColliderCheck
+/// sets state 2 when the pick completes and 3 when the object is dropped at the target.
 /// </summary>
 public class fisttestmove : MonoBehaviour
 {
@@ -110,9 +110,7 @@ public class fisttestmove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The label shows the whole seconds left, truncated toward zero: 59.7 shows as 59.
         backtime -= Time.deltaTime;
-        timelable.text = "剩余时间：" + ((int)backtime).ToString();
         //完成时间，时间到，跳出程序
         Debug.Log(state);
         // Once time runs out every later frame returns here, so the state machine freezes wherever
@@ -122,6 +120,8 @@ public class fisttestmove : MonoBehaviour
             Debug.Log("ending");
             return;
         }
+        // The label shows the whole seconds left, truncated toward zero: 59.7 shows as 59.
+        timelable.text = "剩余时间：" + ((int)backtime).ToString();
         time1 += Time.deltaTime;
         // time1 is never reset, so after the first 2 seconds the chat lookup and the switch run on
         // every frame.

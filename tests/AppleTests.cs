@@ -44,6 +44,12 @@ public class AppleTests : EngineTest
         Assert.Equal(new[] { "对食指", "握拳" }, asked);
         Assert.Equal("300", ui.EndGradeText.text);
         Assert.Equal("2", ui.EndApplenum.text);
+        float left = apple.Endtime;
+        Hand(Grip);
+        Input.PressKey(KeyCode.W);
+        RunSeconds(3);
+        Assert.Equal("300", ui.EndGradeText.text);
+        Assert.Equal(left, apple.Endtime);
         HostActivity.UnitySendMessage("WindAndContro", "Back", "");
         Assert.Equal(new[] { "sendToAndroidGameResult(300)", "makePauseUnity()" }, host.Calls);
     }
@@ -106,6 +112,9 @@ public class AppleTests : EngineTest
         Assert.True(apple.Endtime > 40f);
         Assert.Equal("400", ui.EndGradeText.text);
         Assert.Equal("3", ui.EndApplenum.text);
+        Hand("0 0 0 0 0");
+        RunSeconds(6);
+        Assert.DoesNotContain(Engine.Logged, line => line.Contains("Exception"));
         HostActivity.UnitySendMessage("WindAndContro", "RequestAppleGrade", "");
         Assert.Equal(new[] { "sendToAndroidGameResult(400)" }, host.Calls);
     }

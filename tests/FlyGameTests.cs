@@ -285,9 +285,11 @@ public class FlyGameTests : EngineTest
     [InlineData(typeof(AngryBirds02Control), 0, 2, "Star1 Star2 Star_base3")]
     [InlineData(typeof(AngryBirds03Control), 0, 2, "Star1 Star2 Star3")]
     [InlineData(typeof(AngryBirds03Control), 0, 1, "Star1 Star2 Star_base3")]
+    [InlineData(typeof(AngryBirds03Control), 0, 0, "Star1 Star_base2 Star_base3")]
     [InlineData(typeof(AngryBirds03Control), 1, 0, "Star_base1 Star_base2 Star_base3")]
     public void FinishUiShowsTheStarsForTheBirdsLeft(Type control, int pigs, int birds, string lit)
     {
+        FinishUi.MyScore = 3; // as a three-star level before this one left it
         for (int i = 0; i < pigs; i++) new GameObject("Pig") { tag = "Pig1" };
         for (int i = 0; i < birds; i++) new GameObject("Bird") { tag = "Bird1" };
         Add(new GameObject("Control"), control);

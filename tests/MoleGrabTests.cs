@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -147,39 +148,45 @@ public class GrabTests : EngineTest
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, actual.ToString());
     }
 
-    [Fact]
-    public void AGrabCycleTakesTheThingMovesTheHandThereAndBack()
+    void RunUntilSaid(string chat)
     {
+        for (int i = 0; i < 300 && Shown("chatText") != chat; i++) RunFrames(1);
+    }
+
+    [Fact]
+    public void TwoGrabsTakeEachThingToTheTargetDropItAndBringTheHandBack()
+    {
+        const string Fist = "现在，请将您的手尝试着握拳。", Open = "对了，就是这样。现在您尝试着慢慢伸展你的手。", Caught = "耶！你抓到了！恭喜你获得了100分。";
         Build();
         RunSeconds(2.1f);
         Assert.Equal("剩余时间：57", Shown("timeText"));
-        Assert.Equal("现在，请将您的手尝试着握拳。", Shown("chatText"));
+        Assert.Equal(Fist, Shown("chatText"));
         Assert.Equal(1, grab.robotAnimator.GetInteger("State"));
         float bend = GameObject.Find("index3_r").transform.localEulerAngles.z;
         Assert.True(bend > 0f);
         Assert.Equal(2f * bend, GameObject.Find("index2_r").transform.localEulerAngles.z, 3);
 
-        GameObject thing = GameObject.Find("cup(Clone)");
-        thing.SendMessage("OnTriggerEnter", Touch("index3_r"));
-        thing.SendMessage("OnTriggerEnter", Touch("thumb3_r"));
-        RunFrames(1);
-        Assert.Same(hand.transform, thing.transform.parent);
-        Assert.True(thing.GetComponent<Rigidbody>().isKinematic);
-        Assert.True(grab.isCanPick);
-        RunSeconds(1.6f);
-        Assert.Equal(2, grab.state);
-        Assert.True(thing == null);
-        Assert.Equal("对了，就是这样。现在您尝试着慢慢伸展你的手。", Shown("chatText"));
-        RunSeconds(5f);
-        Assert.Equal(1, grab.state);
-        AssertAt(new Vector3(5.8f, 1.28f, 2.72f), hand.transform.position);
-
-        grab.state = 3;
-        RunFrames(1);
-        Assert.Equal("耶！你抓到了！恭喜你获得了100分。", Shown("chatText"));
-        RunSeconds(5f);
-        AssertAt(new Vector3(7f, 1f, 2f), hand.transform.position);
-        Assert.Equal(1, grab.state);
+        for (int round = 0; round < 2; round++)
+        {
+            GameObject thing = GameObject.FindGameObjectsWithTag("thing").Single();
+            thing.SendMessage("OnTriggerEnter", Touch("index3_r"));
+            thing.SendMessage("OnTriggerEnter", Touch("thumb3_r"));
+            RunFrames(1);
+            Assert.Same(hand.transform, thing.transform.parent);
+            Assert.True(thing.GetComponent<Rigidbody>().isKinematic);
+            Assert.True(grab.isCanPick);
+            RunSeconds(1.6f);
+            Assert.Equal(Open, Shown("chatText"));
+            Assert.Same(hand.transform, thing.transform.parent);
+            RunUntilSaid(Caught);
+            Assert.True(Vector3.Distance(new Vector3(5.8f, 1.28f, 2.72f), hand.transform.position) < 0.2f);
+            Assert.Null(thing.transform.parent);
+            Assert.False(thing.GetComponent<Rigidbody>().isKinematic);
+            thing.SendMessage("OnTriggerEnter", Touch("Trash Can", "Untagged"));
+            RunUntilSaid(Fist);
+            Assert.True(thing == null);
+            AssertAt(new Vector3(7f, 1f, 2f), hand.transform.position);
+        }
         Assert.Single(GameObject.FindGameObjectsWithTag("thing"));
 
         HostActivity.UnitySendMessage("HandControll", "AddGrade", "");
@@ -224,11 +231,10 @@ public class GrabTests : EngineTest
     {
         Build();
         RunSeconds(60.5f);
-        Assert.Equal("剩余时间：0", Shown("timeText"));
-        grab.state = 4;
+        float bend = GameObject.Find("index3_r").transform.localEulerAngles.z;
         RunSeconds(3f);
-        Assert.Equal("剩余时间：-3", Shown("timeText"));
-        Assert.Equal(4, grab.state);
+        Assert.Equal("剩余时间：0", Shown("timeText"));
+        Assert.Equal(bend, GameObject.Find("index3_r").transform.localEulerAngles.z);
         Assert.Single(GameObject.FindGameObjectsWithTag("thing"));
     }
 }
