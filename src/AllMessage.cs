@@ -152,8 +152,9 @@ public class AllMessage : MonoBehaviour {
         // Steps one degree per frame in the sign of FingerRotate: -30 gives -1, 30 gives +1.
         finger.transform.Rotate(Vector3.forward * (FingerRotate / Mathf.Abs(FingerRotate)));
 
-        // Ends when the Z change since selection reaches the requested size.
-        if (Mathf.Abs(finger.transform.eulerAngles.z - fingerZ)>= Mathf.Abs(FingerRotate))
+        // Ends when the Z change since selection, measured across the 0/360 wrap, reaches the
+        // requested size.
+        if (Mathf.Abs(Mathf.DeltaAngle(fingerZ, finger.transform.eulerAngles.z))>= Mathf.Abs(FingerRotate))
         {
             finger.transform.Rotate(Vector3.forward * -1);
             // Resetting all three flags lets the next request pick a finger again.

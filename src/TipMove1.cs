@@ -72,15 +72,6 @@ public class TipMove1 : MonoBehaviour
                 grade.text = (index * 100).ToString ();
                 endTime.text = ((int)countDown).ToString ();
 
-                // The index check keeps songNow[index] from reading past the end once the last
-                // note has been played.
-                if (tipRight >= 5 && index < songNow.Length)
-                {
-                    // Hint values above 4 are mirrored, so 5 becomes 5, 6 becomes 4 and 7 becomes
-                    // 3, keeping the value in 3..5.
-                    tipRight = 10 - songNow[index];
-                }
-
                 // Finishing every note ends the round before the timeout check, so a song
                 // completed on the last frame counts as finished rather than timed out.
                 if (index >= songNow.Length)
@@ -100,6 +91,12 @@ public class TipMove1 : MonoBehaviour
                 // tipRight is 1-based from here on; the arrow, number and key positions below all
                 // subtract 1 or add 4 from it.
                 tipRight = songNow[index];
+                if (tipRight >= 5)
+                {
+                    // Hint values above 4 are mirrored, so 5 becomes 5, 6 becomes 4 and 7 becomes
+                    // 3, keeping the value in 3..5.
+                    tipRight = 10 - songNow[index];
+                }
 
                 if (countDown <= 0)
                 {
@@ -123,7 +120,7 @@ public class TipMove1 : MonoBehaviour
                 TipNumRight.transform.localPosition = new Vector3 (1.5f+0.24f*(tipRight-1), y+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
 
                 Sprite a = new Sprite ();
-                // The hint sprite is loaded by the note number, so a sprite named 1 to 7 must
+                // The hint sprite is loaded by the note number, so a sprite named 1 to 5 must
                 // exist under Piano/TipNum.
                 a = Resources.Load ("Piano/TipNum/" + tipRight, a.GetType ()) as Sprite;
 

@@ -52,17 +52,14 @@ public class animatorControll : MonoBehaviour
         }
         if (isStart)
         {
-            // NowGesture is reassigned every frame, so a value set in the Inspector is overwritten
-            // while a session runs.
-            NowGesture = NowGestureALL[NowGestureNum];
             waittime += Time.deltaTime;
             // Each gesture lasts 80 seconds; ExerciseALL presets waittime to 80 so the first frame
             // passes this test at once.
             if (waittime > 80)
             {
-                // The index is advanced and CheckGesture called before the wrap check, while
-                // NowGesture still holds the previous gesture; the new one is read on the next
-                // frame.
+                // The entry that starts is the one posed, shown, spoken and sent for the next 80
+                // seconds; the index then points at the following entry.
+                NowGesture = NowGestureALL[NowGestureNum];
                 NowGestureNum++;
                 waittime = 0;
                 CheckGesture();
@@ -198,7 +195,6 @@ public class animatorControll : MonoBehaviour
         NowGestureALL = ReceiveNowGestureALL;           //一整套的手型状态，放在list中接受的手型
         isStart = true;
         waittime = 80;
-        CheckGesture();
     }
 
     /// <summary>

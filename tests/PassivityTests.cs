@@ -66,16 +66,30 @@ public class PassivityTests : EngineTest
         Assert.Equal(new[] { "180 170 7 8 9", Rest, "180 170 7 8 9" }, Args("sendToLowerComputer"));
     }
 
+    // The two hand models under HandChoose, hidden until passivitySameHand shows the one the glove mode chooses.
+    void ChooseHand(string mode)
+    {
+        host.GloveMode = mode;
+        host.ComponentStatus = "0 0 80 0 0".Split(' ');
+        GameObject choose = new GameObject("HandChoose");
+        Hand("_l", Child(choose, "left")).SetActive(false);
+        Hand("_r", Child(choose, "right")).SetActive(false);
+    }
+
     [Fact]
     public void ExerciseAllStartsOnTheFistAndTakesTheNextGestureAfter80Seconds()
     {
+        ChooseHand("1 0");
         Passive();
+        new GameObject("Hand").AddComponent<passivitySameHand>();
         RunFrames(1);
         Click("ExerciseAll");
-        RunFrames(2);
+        RunSeconds(10);
+        Assert.Equal(new[] { "开始训练握拳, 6" }, Args("u3dTTS"));
         Assert.Equal(Color.green, Tint("Fist"));
-        Assert.Equal("180 170 160 150 140", Args("sendToLowerComputer")[0]);
-        RunSeconds(80);
+        Assert.Equal(new[] { "180 170 160 150 140", Rest }, Args("sendToLowerComputer").Distinct());
+        Assert.Equal(5f, GameObject.Find("middle3_r").transform.localEulerAngles.y);
+        RunSeconds(71);
         Assert.Equal(Color.green, Tint("ThumbIndex"));
         Assert.Equal(Color.white, Tint("Fist"));
         Assert.Equal("开始训练对食指, 6", Args("u3dTTS").Last());
@@ -158,11 +172,7 @@ public class PassivityTests : EngineTest
     [InlineData("0 1", "_l", 0)]
     public void TheHandChosenByGloveModeFollowsTheComponentStatusScaledByTheMaxima(string mode, string side, int shown)
     {
-        host.GloveMode = mode;
-        host.ComponentStatus = "0 0 80 0 0".Split(' ');
-        GameObject choose = new GameObject("HandChoose");
-        Hand("_l", Child(choose, "left")).SetActive(false);
-        Hand("_r", Child(choose, "right")).SetActive(false);
+        ChooseHand(mode);
         Passive();
         new GameObject("Hand").AddComponent<passivitySameHand>();
         RunFrames(1);
@@ -170,7 +180,7 @@ public class PassivityTests : EngineTest
         RunFrames(1);
         Assert.Equal(36f, Z("middle2" + side), 3);
         Assert.Equal(18f, Z("middle3" + side), 3);
-        Assert.False(choose.transform.GetChild(1 - shown).gameObject.activeSelf);
+        Assert.False(GameObject.Find("HandChoose").transform.GetChild(1 - shown).gameObject.activeSelf);
     }
 
     [Theory]

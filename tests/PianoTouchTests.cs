@@ -23,11 +23,11 @@ public class PianoTouchTests : EngineTest
         voice = new GameObject("voice");
         GameObject tipAll = Tree("TipAll", 1);
         tip = tipAll.AddComponent<TipMove1>();
-        use = Tree("Use", 14);
-        for (int i = 0; i < 14; i++)
+        use = Tree("Use", 10);
+        for (int i = 0; i < 10; i++)
         {
             Child(use.transform.GetChild(i).gameObject, "top").AddComponent<MeshRenderer>();
-            if (i >= 7) use.transform.GetChild(i).gameObject.AddComponent<PianoColliderCheck>().Use = use;
+            if (i >= 5) use.transform.GetChild(i).gameObject.AddComponent<PianoColliderCheck>().Use = use;
         }
         tip.arrowLeft = new GameObject("arrowLeft");
         tip.arrowRight = new GameObject("arrowRight");
@@ -44,11 +44,11 @@ public class PianoTouchTests : EngineTest
         RunFrames(1);
     }
 
-    // A finger collider touches the left-row key of the current note.
+    // A finger's collider touches that finger's key in the row of keys 5-9.
     void Touch(int finger)
     {
         GameObject tipOfFinger = new GameObject("tip") { tag = "finger" + finger };
-        use.transform.GetChild(tip.songNow[tip.index] + 6).gameObject.SendMessage("OnTriggerEnter", tipOfFinger.AddComponent<Collider>());
+        use.transform.GetChild(finger + 4).gameObject.SendMessage("OnTriggerEnter", tipOfFinger.AddComponent<Collider>());
         RunFrames(1);
     }
 
@@ -61,14 +61,15 @@ public class PianoTouchTests : EngineTest
         Touch(4);
         Assert.Equal(1, tip.index);
         Assert.Equal("pressVoice4(Clone)", voice.transform.GetChild(0).name);
-        Assert.True(Depth(3) < 0 && Depth(10) < 0);
+        Assert.True(Depth(3) < 0 && Depth(8) < 0);
         Assert.Equal("ToLowerTouchFeedBack(0 0 0 175 0)", host.Calls[0]);
-        while (tip.index < tip.song1.Length) Touch(tip.songNow[tip.index]);
+        // Notes 6 and 7 are shown on fingers 4 and 3.
+        foreach (int note in tip.song1.Skip(1)) Touch(note > 5 ? 10 - note : note);
         RunSeconds(1);
         Assert.Equal(0f, Depth(3));
         Assert.True(Result(2).activeInHierarchy);
         Assert.Equal("2800", Result(5).GetComponent<Text>().text);
-        Assert.Equal(tip.song1.Count(n => n <= 5), host.Calls.Count(c => c.StartsWith("ToLowerTouchFeedBack")));
+        Assert.Equal(tip.song1.Length, host.Calls.Count(c => c.StartsWith("ToLowerTouchFeedBack")));
         Assert.Equal("sendToAndroidGameResult(2800)", host.Calls.Single(c => !c.StartsWith("ToLowerTouchFeedBack")));
     }
 

@@ -191,7 +191,7 @@ public class TilesTests : EngineTest
 
     [Theory]
     [InlineData(2, 0f, "30", 10f, 29f)]
-    [InlineData(4, 90f, "-30", 80f, 59f)]
+    [InlineData(4, 0f, "-15", 350f, 344f)]
     public void ATypedAngleTurnsTheFingerADegreeAFrameUntilReached(int fingerNum, float startZ, string typed, float afterTen, float end)
     {
         Transform finger = FingerTurn(fingerNum, startZ, typed);
