@@ -47,10 +47,10 @@ public class AngryBirds02Control : MonoBehaviour
             // Any pig left means no stars.
             FinishUi.MyScore = 0;
         }
-        else if (Bird1s.Length == 1)
+        else if (Bird1s.Length >= 1)
         {
-            // Pigs cleared with one bird still present earns three stars, more remaining birds
-            // earn two.
+            // Pigs cleared with a bird or more still present earns three stars, none remaining
+            // earns two.
             FinishUi.MyScore = 3;
         }
         else

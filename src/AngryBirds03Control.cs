@@ -46,15 +46,15 @@ public class AngryBirds03Control : MonoBehaviour
         }
         else if (Bird1s.Length == 0)
         {
-            // With pigs cleared, no remaining bird gives one star, one gives two and two give
-            // three; other counts keep the previous score.
+            // With pigs cleared, no remaining bird gives one star, one gives two and two or more
+            // give three.
             FinishUi.MyScore = 1;
         }
         else if (Bird1s.Length == 1)
         {
             FinishUi.MyScore = 2;
         }
-        else if (Bird1s.Length == 2)
+        else if (Bird1s.Length >= 2)
         {
             FinishUi.MyScore = 3;
         }

@@ -158,7 +158,7 @@ public class Bird1 : MonoBehaviour
             {
                 if (mouseWorldPoint.y < -1f)
                 {
-                    mouseWorldPoint.y = -0.5f;
+                    mouseWorldPoint.y = -1f;
                 }
             }
             else if (mouseWorldPoint.y < -2.57)

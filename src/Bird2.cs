@@ -75,8 +75,9 @@ public class Bird2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Space launches the same way as an open hand, for testing without the gesture.
-        if(Input.GetKeyDown(KeyCode.Space))
+        // Space launches the same way as an open hand, for testing without the gesture, and only
+        // while the gesture is still polled, so a launched bird is not launched again.
+        if(Input.GetKeyDown(KeyCode.Space) && makeNew.CanXuanZhuan)
         {
             spring.enabled = true;
             GetComponent<Rigidbody2D>().isKinematic = false;
@@ -187,6 +188,8 @@ public class Bird2 : MonoBehaviour
             spring.enabled = true;
             GetComponent<Rigidbody2D>().isKinematic = false;
             clickedOn = false;
+            // Stops the gesture checks, so an open hand does not launch this bird again.
+            makeNew.CanXuanZhuan = false;
 
             //延迟之后重设弹弓绳
             InvokeRepeating("ResetLineRender", 0f, 0.1f); //每0.1秒调用一次，1秒后取消
@@ -232,7 +235,7 @@ public class Bird2 : MonoBehaviour
             {
                 if (mouseWorldPoint.y < -1f)
                 {
-                    mouseWorldPoint.y = -0.5f;
+                    mouseWorldPoint.y = -1f;
                 }
             }
             else if (mouseWorldPoint.y < -2.57)

@@ -96,8 +96,8 @@ public class ChooseMouse : MonoBehaviour {
 				
 				_anim.SetTrigger("Touch");
 				
-				choose.GetComponent<AudioSource>().clip = audios[1];
-				choose.GetComponent<AudioSource>().Play();
+				// Played as a one-shot, so the voice clip set below does not cut the hit sound.
+				choose.GetComponent<AudioSource>().PlayOneShot(audios[1]);
 				
 				// The int overload excludes the maximum, so this picks 2 to 5 and audios needs at
 				// least six clips.

@@ -57,8 +57,7 @@ public class ColliderCheck : MonoBehaviour {
 
 		if (!move&&other.tag == "finger") 
 		{
-			// Counts entries only; with no exit handling, the count never falls back when a finger
-			// leaves.
+			// Counts the fingers touching now; OnTriggerExit takes a leaving finger off again.
 			fingernum++;
 			Debug.Log ("进入了" + other.name);
 			if (fingernum >= 2) 
@@ -75,6 +74,10 @@ public class ColliderCheck : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider other)
 	{
+		if (other.tag == "finger") 
+		{
+			fingernum--;
+		}
 	}
 
 }

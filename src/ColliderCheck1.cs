@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Second grab target: counts finger contacts and sets isCanPick once three have entered.
+/// Second grab target: counts finger contacts and sets isCanPick once three touch at once.
 /// </summary>
 public class ColliderCheck1 : MonoBehaviour {
 
@@ -44,6 +44,13 @@ public class ColliderCheck1 : MonoBehaviour {
 			{
 				instance.isCanPick = true;
 			}
+		}
+	}
+	void OnTriggerExit(Collider other)
+	{
+		if (other.tag == "finger") 
+		{
+			fingernum--;
 		}
 	}
 }

@@ -22,7 +22,8 @@ public class Sound : MonoBehaviour {
         // Refreshed every frame from the running float, so a hit shows its +100 on the next frame.
         GradeText.text = "得分：" + Grade.ToString();
         //爆炸后播放提示音
-        if (Input.GetKeyDown(KeyCode.Space))
+        // A hidden balloon cannot be hit again before it is back.
+        if (Input.GetKeyDown(KeyCode.Space) && !Init)
         {
             GameObject.Find("QiQiuAll").transform.GetChild(0).gameObject.SetActive(false);
             Grade += 100;

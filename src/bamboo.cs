@@ -53,7 +53,8 @@ public class bamboo : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.name == "role")
+        // A bamboo already caught plays its effect and is not counted again.
+        if (collision.name == "role" && !isTrigger)
         {
 
             selectLevel.gradeNum += 100;

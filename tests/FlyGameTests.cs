@@ -227,7 +227,7 @@ public class FlyGameTests : EngineTest
     [Theory]
     [InlineData(6f, 0f, 4f, 0f)]
     [InlineData(2f, -3f, 2f, -2.57f)]
-    [InlineData(0f, -2f, 0f, -0.5f)]
+    [InlineData(0f, -2f, 0f, -1f)]
     public void Bird1DragIsClampedAndReleaseLaunchesWithTheCamera(float x, float y, float ex, float ey)
     {
         Catapult();
@@ -282,7 +282,7 @@ public class FlyGameTests : EngineTest
 
     [Theory]
     [InlineData(typeof(AngryBirds02Control), 0, 1, "Star1 Star2 Star3")]
-    [InlineData(typeof(AngryBirds02Control), 0, 2, "Star1 Star2 Star_base3")]
+    [InlineData(typeof(AngryBirds02Control), 0, 0, "Star1 Star2 Star_base3")]
     [InlineData(typeof(AngryBirds03Control), 0, 2, "Star1 Star2 Star3")]
     [InlineData(typeof(AngryBirds03Control), 0, 1, "Star1 Star2 Star_base3")]
     [InlineData(typeof(AngryBirds03Control), 0, 0, "Star1 Star_base2 Star_base3")]

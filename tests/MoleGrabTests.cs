@@ -195,11 +195,13 @@ public class GrabTests : EngineTest
     }
 
     [Theory]
-    [InlineData(false, 1, false)]
-    [InlineData(false, 2, true)]
-    [InlineData(true, 2, false)]
-    [InlineData(true, 3, true)]
-    public void EnoughFingerContactsAllowThePick(bool second, int contacts, bool picked)
+    [InlineData(false, 1, false, false)]
+    [InlineData(false, 2, false, true)]
+    [InlineData(false, 2, true, false)]
+    [InlineData(true, 2, false, false)]
+    [InlineData(true, 3, false, true)]
+    [InlineData(true, 3, true, false)]
+    public void EnoughFingerContactsAtOnceAllowThePick(bool second, int contacts, bool eachLeaves, bool picked)
     {
         Build();
         GameObject thing = new GameObject("thing");
@@ -208,7 +210,12 @@ public class GrabTests : EngineTest
         else thing.AddComponent<ColliderCheck>();
         RunFrames(1);
         thing.SendMessage("OnTriggerEnter", Touch("wrist", "Untagged"));
-        for (int i = 0; i < contacts; i++) thing.SendMessage("OnTriggerEnter", Touch("finger" + i));
+        for (int i = 0; i < contacts; i++)
+        {
+            Collider finger = Touch("finger" + i);
+            thing.SendMessage("OnTriggerEnter", finger);
+            if (eachLeaves) thing.SendMessage("OnTriggerExit", finger);
+        }
         RunFrames(1);
         Assert.Equal(picked, grab.isCanPick);
     }

@@ -45,6 +45,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
+        public void PlayOneShot(AudioClip clip) { isPlaying = true; }
     }
 
     public class ParticleSystem : Component
