@@ -10,6 +10,8 @@ public struct TimerData   // 计时器数据
 public class Timer {
 
 	private List<TimerData> Timers;
+	// Whether the last entry still holds its start time, so a stopped entry is not stopped again.
+	private bool running;
 
 	 public Timer(){
 		Timers=new List<TimerData>();	
@@ -25,13 +27,15 @@ public class Timer {
 		newTimer.Time=Time.realtimeSinceStartup;
 		newTimer.Name=name;
 		Timers.Add(newTimer);
+		running=true;
 	}
 	
 
 	public void StopTimer(){
-		if(Timers.Count==0){
+		if(Timers.Count==0||!running){
 			return;
 		}
+		running=false;
 		// TimerData is a struct, so the copy is changed and re-added as the last entry.
 		TimerData timer=Timers[Timers.Count-1]; TimerData nowTimer=timer; 
 		nowTimer.Time=Time.realtimeSinceStartup - nowTimer.Time;

@@ -165,12 +165,20 @@ public class TipMoveChange : MonoBehaviour {
                     }
                     // The coroutine body runs synchronously up to its yield, so the per-key timer
                     // drops by one frame's time per Update. It may advance index before the lines
-                    // below read songNow[index].
+                    // below read songNow[index]; past the last note they wait for the result.
                     StartCoroutine(EndTimeControll());
+                    if (index >= songNow.Length)
+                    {
+                        break;
+                    }
                     tipLighting();
                     // Finger is note − 2 for notes 3..7 and the note itself for 1 and 2. For
                     // example, note 7 gives finger 5.
                     CheckHandAngle(tipRight);
+                    if (index >= songNow.Length)
+                    {
+                        break;
+                    }
                     //下面的箭头左右移动位置
                     arrowLeft.transform.localPosition = new Vector3(-1.82f - 0.24f * (songNow[index] - 1), y + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                     // x moves 0.24 per note. For note 4: left −1.82 − 0.72 = −2.54, right 1.42 +

@@ -244,11 +244,13 @@ public class animatorControll : MonoBehaviour
 
     /// <summary>
     /// Sets up the current gesture. Glove branches build toLowerAngle from the calibrated minimum,
-    /// middle or maximum values; animator-only branches set a HandGesture integer and leave the
-    /// previous toLowerAngle and isStartToLower in place.
+    /// middle or maximum values; animator-only branches set a HandGesture integer, and the glove
+    /// is held at the resting pose while no image is tinted.
     /// </summary>
     public void CheckGesture()
     {
+        toLowerAngle = FingerMinNumInit;
+        ShowNowGesture(NowGesture);
         if (NowGesture == GestureType.Fist)
         {
             ShowNowGesture(NowGesture);
@@ -541,13 +543,12 @@ public class animatorControll : MonoBehaviour
     }
 
     /// <summary>
-    /// Advances at most up to NowGestureALL.Length. Reaching that value leaves the index out of
-    /// range for Update until the wrap there.
+    /// Advances at most up to the last entry, so Update always finds an entry to start.
     /// </summary>
     public void AddState1()
     {
        
-            if (NowGestureNum >= NowGestureALL.Length)
+            if (NowGestureNum >= NowGestureALL.Length - 1)
             {
               
             }

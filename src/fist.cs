@@ -78,9 +78,9 @@ public class fist : MonoBehaviour {
         
         // Mathf.Lerp clamps t to 0–1, so after the first second each bone is set straight to its
         // target: at angle 180 the thumb segments reach 18, 36 and 18 degrees.
-        thumb1.transform.localEulerAngles = new Vector3(Mathf.Lerp(thumb1.transform.eulerAngles.x, 0.1f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.y, 0.1f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.x, 0.1f * angle, Time.time));
-        thumb2.transform.localEulerAngles = new Vector3(Mathf.Lerp(thumb2.transform.eulerAngles.x, 0.2f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.y, 0.2f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.z, 0.2f * angle, Time.time));
-        thumb3.transform.localEulerAngles = new Vector3(Mathf.Lerp(thumb3.transform.eulerAngles.x, 0.1f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.y, 0.1f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.z, 0.1f * angle, Time.time));
+        thumb1.transform.localEulerAngles = new Vector3(Mathf.Lerp(thumb1.transform.eulerAngles.x, 0.1f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.y, 0.1f * angle, Time.time), Mathf.Lerp(thumb1.transform.eulerAngles.z, 0.1f * angle, Time.time));
+        thumb2.transform.localEulerAngles = new Vector3(Mathf.Lerp(thumb2.transform.eulerAngles.x, 0.2f * angle, Time.time), Mathf.Lerp(thumb2.transform.eulerAngles.y, 0.2f * angle, Time.time), Mathf.Lerp(thumb2.transform.eulerAngles.z, 0.2f * angle, Time.time));
+        thumb3.transform.localEulerAngles = new Vector3(Mathf.Lerp(thumb3.transform.eulerAngles.x, 0.1f * angle, Time.time), Mathf.Lerp(thumb3.transform.eulerAngles.y, 0.1f * angle, Time.time), Mathf.Lerp(thumb3.transform.eulerAngles.z, 0.1f * angle, Time.time));
         
         // Fingers scale by 0.5, so angle 180 bends each joint 90 degrees on Z.
         index1.transform.localEulerAngles = new Vector3(0, -5.2f, Mathf.Lerp(index1.transform.eulerAngles.z, 0.5f * angle, Time.time));

@@ -101,11 +101,27 @@ public class PassivityTests : EngineTest
         animatorControll a = Passive();
         RunFrames(1);
         a.ExerciseALL(new[] { GestureType.StretchRing, GestureType.Fist });
+        RunFrames(1);
+        HostActivity.UnitySendMessage("HandController", "AddState1", "");
         RunSeconds(81);
         Assert.Equal(Color.green, Tint("Fist"));
         RunSeconds(80);
         Assert.Equal(Color.green, Tint("StretchRing"));
         Assert.Equal(Color.white, Tint("Fist"));
+    }
+
+    [Fact]
+    public void AGestureOnlyTheAnimatorShowsHoldsTheGloveAtRestAndClearsTheTint()
+    {
+        animatorControll a = Passive();
+        RunFrames(1);
+        a.ExerciseALL(new[] { GestureType.Fist, GestureType.Normal });
+        RunSeconds(81);
+        int sent = Args("sendToLowerComputer").Length;
+        RunSeconds(8);
+        Assert.Equal(new[] { Rest }, Args("sendToLowerComputer").Skip(sent).Distinct());
+        Assert.Equal(Color.white, Tint("Fist"));
+        Assert.Equal("开始训练无状态, 6", Args("u3dTTS").Last());
     }
 
     [Fact]

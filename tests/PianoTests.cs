@@ -100,6 +100,7 @@ public class PianoTests : EngineTest
         Assert.True(canvas.transform.GetChild(4).gameObject.activeSelf && Result(2).activeSelf);
         Assert.Equal(shown, Result(5).GetComponent<Text>().text);
         Assert.Equal(new[] { "sendToAndroidGameResult(" + sent + ")", "sendToAndroidBreath(0)" }, host.Calls);
+        Assert.DoesNotContain(Engine.Logged, line => line.StartsWith("IndexOutOfRange"));
     }
 
     [Theory]

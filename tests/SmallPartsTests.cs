@@ -32,6 +32,10 @@ public class SmallPartsTests : EngineTest
         Assert.Equal(0.5f, timer.GetTime("open"), 3);
         Assert.Equal(0f, timer.GetTime("none"));
         Assert.Equal(1.5f, timer.GetTotalTime(), 3);
+        Time.timeScale = 1f;
+        RunSeconds(1f);
+        timer.StartTimer("rest");
+        Assert.Equal(0.5f, timer.GetTime("open"), 3);
     }
 
     [Fact]
