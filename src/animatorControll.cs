@@ -244,8 +244,8 @@ public class animatorControll : MonoBehaviour
 
     /// <summary>
     /// Sets up the current gesture. Glove branches build toLowerAngle from the calibrated minimum,
-    /// middle or maximum values; animator-only branches set a HandGesture integer, and the glove
-    /// is held at the resting pose while no image is tinted.
+    /// middle or maximum values; animator-only branches set a HandGesture integer, hold the glove
+    /// at the resting pose and leave no image tinted.
     /// </summary>
     public void CheckGesture()
     {
