@@ -161,9 +161,7 @@ public class AssessAniControll : MonoBehaviour {
 		for(int j = 0;j < 5;j++)
 		{
 			
-			GameObject Angle = result. transform.GetChild(j).gameObject;
-			GameObject Angle1 = result. transform.GetChild(j).GetChild(0).gameObject;
-			Text AngleText = Angle1.GetComponent<Text>() ;
+			Text AngleText = result. transform.GetChild(j).GetChild(0).GetComponent<Text>() ;
 			// float.Parse throws if a text is not a number.
 			Gradinte[j] = float.Parse(AngleText.text);
 			

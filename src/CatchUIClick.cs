@@ -50,7 +50,7 @@ public class CatchUIClick : MonoBehaviour
                 // shown as "01:15". Hours are dropped from the text.
                 hour = (int)catchapple.Endtime / 3600;
                 minute = ((int)catchapple.Endtime - hour * 3600) / 60;
-                second = (int)catchapple.Endtime - hour * (int)3600 - minute * (int)60;
+                second = (int)catchapple.Endtime - hour * 3600 - minute * 60;
                 EndtimeText.text = string.Format("{0:D2}:{1:D2}", minute, second);
                 GradeText.text = catchapple.Grade.ToString();
                 if (catchapple.Endtime < 0)

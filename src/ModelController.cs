@@ -115,8 +115,7 @@ public class ModelController : MonoBehaviour {
     {
         // Child 0 of "BlackBlocks" counts as the block to hit; this assumes that object is the
         // parent of the spawned blocks and keeps them in spawn order.
-        GameObject y = GameObject.Find("BlackBlocks").transform.GetChild(0).gameObject;
-        Block1 block = y.GetComponent<Block1>();
+        Block1 block = GameObject.Find("BlackBlocks").transform.GetChild(0).GetComponent<Block1>();
 
         // The finger pose and green highlights from the last hit are held for just over 0.5 s,
         // then reset together.
@@ -156,8 +155,7 @@ public class ModelController : MonoBehaviour {
                     finger = GameObject.Find("hand_r").transform.GetChild(0).gameObject;
                     fingerZ = finger.transform.eulerAngles.z;
                     index1Animator.SetBool("index1", true);
-                    GameObject y1 = GameObject.Find("green").transform.GetChild(0).gameObject;
-                    y1.SetActive(true);
+                    GameObject.Find("green").transform.GetChild(0).gameObject.SetActive(true);
                     isRotate = true;
 
                     Select(block);
@@ -170,8 +168,7 @@ public class ModelController : MonoBehaviour {
                     finger = GameObject.Find("hand_r").transform.GetChild(1).gameObject;
                     fingerZ = finger.transform.eulerAngles.z;
                     index2Animator.SetBool("index2", true);
-                    GameObject y2 = GameObject.Find("green").transform.GetChild(1).gameObject;
-                    y2.SetActive(true);
+                    GameObject.Find("green").transform.GetChild(1).gameObject.SetActive(true);
                     isRotate = true;
                     Select(block);
 
@@ -184,8 +181,7 @@ public class ModelController : MonoBehaviour {
                     finger = GameObject.Find("hand_r").transform.GetChild(2).gameObject;
                     fingerZ = finger.transform.eulerAngles.z;
                     index3Animator.SetBool("index3", true);
-                    GameObject y3 = GameObject.Find("green").transform.GetChild(2).gameObject;
-                    y3.SetActive(true);
+                    GameObject.Find("green").transform.GetChild(2).gameObject.SetActive(true);
                     isRotate = true;
 
                     Select(block);
@@ -197,8 +193,7 @@ public class ModelController : MonoBehaviour {
                     finger = GameObject.Find("hand_r").transform.GetChild(3).gameObject;
                     fingerZ = finger.transform.eulerAngles.z;
                     index4Animator.SetBool("index4", true);
-                    GameObject y4 = GameObject.Find("green").transform.GetChild(3).gameObject;
-                    y4.SetActive(true);
+                    GameObject.Find("green").transform.GetChild(3).gameObject.SetActive(true);
                     isRotate = true;
 
                     Select(block);
@@ -212,8 +207,7 @@ public class ModelController : MonoBehaviour {
                     finger = GameObject.Find("hand_r").transform.GetChild(4).gameObject;
                     fingerZ = finger.transform.eulerAngles.z;
                     index5Animator.SetBool("index5", true);
-                    GameObject y5 = GameObject.Find("green").transform.GetChild(4).gameObject;
-                    y5.SetActive(true);
+                    GameObject.Find("green").transform.GetChild(4).gameObject.SetActive(true);
                     isRotate = true;
                     Select(block);
 

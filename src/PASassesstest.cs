@@ -303,9 +303,7 @@ public class PASassesstest : MonoBehaviour {
 			GameObject resultObject = GameObject.Find("result");
 			for(int i = 0;i < 5;i++)
 			{
-				GameObject Angle = resultObject.transform.GetChild(i).gameObject;
-				GameObject Angle1 = resultObject.transform.GetChild(i).GetChild(0).gameObject;
-				Text AngleText = Angle1.GetComponent<Text>();
+				Text AngleText = resultObject.transform.GetChild(i).GetChild(0).GetComponent<Text>();
 				
 				AngleText.text = fingerAngle[i];
 				

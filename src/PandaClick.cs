@@ -94,7 +94,7 @@ public class PandaClick : MonoBehaviour
                 // Truncated to whole seconds. Example: 65 s shows "01:05".
                 hour = (int)Endtime / 3600;
                 minute = ((int)Endtime - hour * 3600) / 60;
-                second = (int)Endtime - hour * (int)3600 - minute * (int)60;
+                second = (int)Endtime - hour * 3600 - minute * 60;
                 EndtimeText.text = string.Format("{0:D2}:{1:D2}", minute, second);
                 break;
             case State.ShowResult:

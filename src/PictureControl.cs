@@ -129,12 +129,10 @@ public class PictureControl : MonoBehaviour {
 		if (time1 > 1) {
 			// One child of resultUI appears each second. Children 1-5 get angle j-1, so
 			// resultAngel needs at least five entries, each parseable as float.
-			GameObject obj=result.transform.GetChild(j).gameObject;
-			obj.SetActive (true);
+			result.transform.GetChild(j).gameObject.SetActive (true);
 			if(j>0&&j<6)
 			{
-				GameObject values=result.transform.GetChild(j).GetChild(0).gameObject;
-				Text resulttext=values.GetComponent<Text>();
+				Text resulttext=result.transform.GetChild(j).GetChild(0).GetComponent<Text>();
 				Debug.Log ("ss");
 
 				resulttext.text=resultAngel[j-1].ToString();

@@ -37,7 +37,7 @@ public class Timer {
 		}
 		running=false;
 		// TimerData is a struct, so the copy is changed and re-added as the last entry.
-		TimerData timer=Timers[Timers.Count-1]; TimerData nowTimer=timer; 
+		TimerData nowTimer=Timers[Timers.Count-1];
 		nowTimer.Time=Time.realtimeSinceStartup - nowTimer.Time;
 		Timers.RemoveAt(Timers.Count-1); 
 		Timers.Add(nowTimer); 

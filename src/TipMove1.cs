@@ -119,16 +119,13 @@ public class TipMove1 : MonoBehaviour
                 TipNumLeft.transform.localPosition = new Vector3 ((-1.93f-0.24f*(tipRight-1)), y+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                 TipNumRight.transform.localPosition = new Vector3 (1.5f+0.24f*(tipRight-1), y+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
 
-                Sprite a = new Sprite ();
                 // The hint sprite is loaded by the note number, so a sprite named 1 to 5 must
                 // exist under Piano/TipNum.
-                a = Resources.Load ("Piano/TipNum/" + tipRight, a.GetType ()) as Sprite;
+                Sprite tipNum = Resources.Load ("Piano/TipNum/" + tipRight, typeof(Sprite)) as Sprite;
 
-                SpriteRenderer ren1 = TipNumLeft.GetComponent<SpriteRenderer> ();
-                ren1.sprite = a;
+                TipNumLeft.GetComponent<SpriteRenderer> ().sprite = tipNum;
 
-                SpriteRenderer ren2 = TipNumRight.GetComponent<SpriteRenderer> ();
-                ren2.sprite = a;
+                TipNumRight.GetComponent<SpriteRenderer> ().sprite = tipNum;
                 break;
             case PianoState.showresult:
                 Main.transform.GetChild(0).gameObject.SetActive(false);
@@ -224,9 +221,7 @@ public class TipMove1 : MonoBehaviour
                 Main.transform.GetChild(1).gameObject.SetActive(true);
                 TipAll.transform.GetChild(0).gameObject.SetActive(true);
                 Canvas.transform.GetChild(1).gameObject.SetActive(false);
-                Sprite a = new Sprite ();
-                a = Resources.Load ("Piano/puzi/Star", a.GetType ()) as Sprite;
-                puzi.sprite = a;
+                puzi.sprite = Resources.Load ("Piano/puzi/Star", typeof(Sprite)) as Sprite;
                 lajinCamera.enabled = true;
                 isstart = true;
                 break;
@@ -239,9 +234,7 @@ public class TipMove1 : MonoBehaviour
                 Main.transform.GetChild(1).gameObject.SetActive(true);
                 TipAll.transform.GetChild(0).gameObject.SetActive(true);
                 Canvas.transform.GetChild(1).gameObject.SetActive(false);
-                a = new Sprite ();
-                a = Resources.Load ("Piano/puzi/birth", a.GetType ()) as Sprite;
-                puzi.sprite = a;
+                puzi.sprite = Resources.Load ("Piano/puzi/birth", typeof(Sprite)) as Sprite;
                 lajinCamera.enabled = true;
                 isstart = true;
                 break;

@@ -188,13 +188,10 @@ public class TipMoveChange : MonoBehaviour {
                     TipNumLeft.transform.localPosition = new Vector3(-1.93f - 0.24f * (songNow[index] - 1), y + 1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                     TipNumRight.transform.localPosition = new Vector3(1.50f + 0.24f * (songNow[index] - 1), y + 1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                     //根据音高找到箭头上的数字并替代
-                    Sprite tipNum = new Sprite();
                     // The sprite is chosen by finger number, 1..5, not by note.
-                    tipNum = Resources.Load("Piano/TipNum/" + tipRight, tipNum.GetType()) as Sprite;
-                    SpriteRenderer tipNumLeft = TipNumLeft.GetComponent<SpriteRenderer>();
-                    tipNumLeft.sprite = tipNum;
-                    SpriteRenderer tipNumRight = TipNumRight.GetComponent<SpriteRenderer>();
-                    tipNumRight.sprite = tipNum;
+                    Sprite tipNum = Resources.Load("Piano/TipNum/" + tipRight, typeof(Sprite)) as Sprite;
+                    TipNumLeft.GetComponent<SpriteRenderer>().sprite = tipNum;
+                    TipNumRight.GetComponent<SpriteRenderer>().sprite = tipNum;
                 }
                 else//曲目播放完
                 {
@@ -409,8 +406,7 @@ public class TipMoveChange : MonoBehaviour {
         {
             if (i != songNow[index] - 1 || i != songNow[index] + 6)
             {
-                MeshRenderer Init = Use.transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>();
-                Init.material.color = Color.white;
+                Use.transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color = Color.white;
             }
         }
         if(HandID == "1")
@@ -462,8 +458,7 @@ public class TipMoveChange : MonoBehaviour {
         // Clears the highlight on all 14 keys.
         for (int i = 0; i < 14; i++)
         {
-            MeshRenderer Init = Use.transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>();
-            Init.material.color = Color.white;
+            Use.transform.GetChild(i).GetChild(0).GetComponent<MeshRenderer>().material.color = Color.white;
         }
         if(HandID == "1")
         {
@@ -499,9 +494,7 @@ public class TipMoveChange : MonoBehaviour {
                 TipAll.transform.GetChild(0).gameObject.SetActive(true);
                 Canvas.transform.GetChild(1).gameObject.SetActive(false);
                 Canvas.transform.GetChild(5).gameObject.SetActive(true);
-                Sprite pp = new Sprite();
-                pp = Resources.Load("Piano/puzi/Star", pp.GetType()) as Sprite;
-                puzi.sprite = pp;
+                puzi.sprite = Resources.Load("Piano/puzi/Star", typeof(Sprite)) as Sprite;
                 ChangeHandMaterial();
                 isstart = true;
                 break;
@@ -516,9 +509,7 @@ public class TipMoveChange : MonoBehaviour {
                 TipAll.transform.GetChild(0).gameObject.SetActive(true);
                 Canvas.transform.GetChild(1).gameObject.SetActive(false);
                 Canvas.transform.GetChild(5).gameObject.SetActive(true);
-                Sprite pp1 = new Sprite();
-                pp1 = Resources.Load("Piano/puzi/birth", pp1.GetType()) as Sprite;
-                puzi.sprite = pp1;
+                puzi.sprite = Resources.Load("Piano/puzi/birth", typeof(Sprite)) as Sprite;
                 ChangeHandMaterial();
                 isstart = true;
                 break;

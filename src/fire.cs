@@ -138,7 +138,7 @@ public class fire : MonoBehaviour {
             GameObject boss = (GameObject)Instantiate(Resources.Load("enemy/boss"));
             boss.transform.position = new Vector3(3, 0.23f, 0);
             // Pauses small enemies for about 202 s after a boss.
-            makeenemytime = 0 -200;
+            makeenemytime = -200;
             bosstime = 100;
 
         }

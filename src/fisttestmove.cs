@@ -140,14 +140,12 @@ public class fisttestmove : MonoBehaviour
 
                     robotAnimator.SetInteger("State", 2);
                     chatlabel.text = chat2;
-                    Vector3 point = hand.transform.position;
-                    MoveTarget(point);
+                    MoveTarget(hand.transform.position);
                     break;
                 case 3:
                     robotAnimator.SetInteger("State", 3);
                     chatlabel.text = chat3;
-                    Vector3 point1 = hand.transform.position;
-                    ReturnBack(point1);
+                    ReturnBack(hand.transform.position);
                     break;
                 case 4:
                     // This is a second add to time1 in the same frame. time1 already exceeds 2

@@ -363,12 +363,12 @@ public class passivitySameHand : MonoBehaviour
                     middle3.transform.localEulerAngles = new Vector3(0, 0, (float)0.1 * middleMapping);
 
                     //无名指
-                    ring1.transform.localEulerAngles = new Vector3(ring1x + (float)3, ring1y, Mathf.Lerp(ring1z, (float)0.27 * ringMapping, Time.time / 1));
+                    ring1.transform.localEulerAngles = new Vector3(ring1x + 3, ring1y, Mathf.Lerp(ring1z, (float)0.27 * ringMapping, Time.time / 1));
                     ring2.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * ringMapping);
                     ring3.transform.localEulerAngles = new Vector3(0, 0, (float)0.1 * ringMapping);
 
                     // 小指
-                    pink1.transform.localEulerAngles = new Vector3(pink1x + (float)3, pink1y - 1, Mathf.Lerp(pink1z, (float)0.25 * pinkMapping, Time.time / 1));
+                    pink1.transform.localEulerAngles = new Vector3(pink1x + 3, pink1y - 1, Mathf.Lerp(pink1z, (float)0.25 * pinkMapping, Time.time / 1));
                     // The fixed 5 on x is added regardless of the reading, so this joint stays
                     // tilted even when the pinky reading is zero.
                     pink2.transform.localEulerAngles = new Vector3(5, 0, (float)0.1 * pinkMapping);
@@ -391,12 +391,12 @@ public class passivitySameHand : MonoBehaviour
                     middle3.transform.localEulerAngles = new Vector3(0, 0, (float)0.1 * middleMapping);
 
                     //无名指
-                    ring1.transform.localEulerAngles = new Vector3(ring1x + (float)3, ring1y, Mathf.Lerp(ring1z, (float)0.27 * ringMapping, Time.time / 1));
+                    ring1.transform.localEulerAngles = new Vector3(ring1x + 3, ring1y, Mathf.Lerp(ring1z, (float)0.27 * ringMapping, Time.time / 1));
                     ring2.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * ringMapping);
                     ring3.transform.localEulerAngles = new Vector3(0, 0, (float)0.1 * ringMapping);
 
                     // 小指
-                    pink1.transform.localEulerAngles = new Vector3(pink1x + (float)3, pink1y - 1, Mathf.Lerp(pink1z, (float)0.25 * pinkMapping, Time.time / 1));
+                    pink1.transform.localEulerAngles = new Vector3(pink1x + 3, pink1y - 1, Mathf.Lerp(pink1z, (float)0.25 * pinkMapping, Time.time / 1));
                     pink2.transform.localEulerAngles = new Vector3(5, 0, (float)0.1 * pinkMapping);
                     pink3.transform.localEulerAngles = new Vector3(0, 0, (float)0.1 * pinkMapping);
                 }
@@ -494,7 +494,7 @@ public class passivitySameHand : MonoBehaviour
                 middle2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * middleMapping);
                 middle3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * middleMapping);
                 //无名指
-                ring1.transform.localEulerAngles = new Vector3(ring1x + (float)6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
+                ring1.transform.localEulerAngles = new Vector3(ring1x + 6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
                 ring2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * ringMapping);
                 ring3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * ringMapping);
                 // 小指
@@ -520,7 +520,7 @@ public class passivitySameHand : MonoBehaviour
                 middle2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * middleMapping);
                 middle3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * middleMapping);
                 //无名指
-                ring1.transform.localEulerAngles = new Vector3(ring1x + (float)6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
+                ring1.transform.localEulerAngles = new Vector3(ring1x + 6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
                 ring2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * ringMapping);
                 ring3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * ringMapping);
                 // 小指
@@ -575,7 +575,7 @@ public class passivitySameHand : MonoBehaviour
                 middle2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * middleMapping);
                 middle3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * middleMapping);
                 //无名指
-                ring1.transform.localEulerAngles = new Vector3(ring1x + (float)6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
+                ring1.transform.localEulerAngles = new Vector3(ring1x + 6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
                 ring2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * ringMapping);
                 ring3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * ringMapping);
                 // 小指
@@ -597,7 +597,7 @@ public class passivitySameHand : MonoBehaviour
                 middle2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * middleMapping);
                 middle3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * middleMapping);
                 //无名指
-                ring1.transform.localEulerAngles = new Vector3(ring1x + (float)6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
+                ring1.transform.localEulerAngles = new Vector3(ring1x + 6, ring1y, Mathf.Lerp(ring1z, (float)0.3 * ringMapping, Time.time / 1));
                 ring2.transform.localEulerAngles = new Vector3(0, 0, (float)0.4 * ringMapping);
                 ring3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * ringMapping);
                 // 小指
