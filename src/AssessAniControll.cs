@@ -118,13 +118,13 @@ public class AssessAniControll : MonoBehaviour {
 			for(int i = 0; i < resultUI.transform.GetChild (2).childCount-1; i++)
 			{
 				
-				Text AngleText = resultUI.transform.GetChild(2).GetChild(i+1).GetComponent<Text>();
+				Text scoreText = resultUI.transform.GetChild(2).GetChild(i+1).GetComponent<Text>();
 
-				AngleText.text = AllData[i]+ "分";
+				scoreText.text = AllData[i]+ "分";
 
-				Text Angle1Text = resultUI.transform.GetChild(3).GetChild(i+1).GetComponent<Text>();
+				Text timeText = resultUI.transform.GetChild(3).GetChild(i+1).GetComponent<Text>();
 				
-				Angle1Text.text = "用时"+AssessTimeEdit.AllTimeList[i] +"秒";
+				timeText.text = "用时"+AssessTimeEdit.AllTimeList[i] +"秒";
 			}
 
 		}
@@ -156,14 +156,14 @@ public class AssessAniControll : MonoBehaviour {
 		
 		// Only slots 0 to 4 are filled. Slot 0 is the thumb and 1 to 4 are index to pinky,
 		// matching PASassesstest.
-		float[] Gradinte = new float[6];
+		float[] fingerAngles = new float[6];
 		
 		for(int j = 0;j < 5;j++)
 		{
 			
 			Text AngleText = result. transform.GetChild(j).GetChild(0).GetComponent<Text>() ;
 			// float.Parse throws if a text is not a number.
-			Gradinte[j] = float.Parse(AngleText.text);
+			fingerAngles[j] = float.Parse(AngleText.text);
 			
 		}
 
@@ -173,20 +173,20 @@ public class AssessAniControll : MonoBehaviour {
 			// Mean of five angle-to-maximum ratios times 100: angles of 90 on every finger with
 			// maximums of 180 give 50. int.Parse throws on a non-integer maximum, and a zero
 			// maximum gives Infinity or NaN.
-			NowGestureGrade = Mathf.Round((Gradinte[0]/int.Parse(GetMaxFinger.FingerMaxNum[0]) + Gradinte[1]/int.Parse(GetMaxFinger.FingerMaxNum[1])
-			                         + Gradinte[2]/int.Parse(GetMaxFinger.FingerMaxNum[2]) + Gradinte[3]/int.Parse(GetMaxFinger.FingerMaxNum[3]) + Gradinte[4]/int.Parse(GetMaxFinger.FingerMaxNum[4]))/5*100);
+			NowGestureGrade = Mathf.Round((fingerAngles[0]/int.Parse(GetMaxFinger.FingerMaxNum[0]) + fingerAngles[1]/int.Parse(GetMaxFinger.FingerMaxNum[1])
+			                         + fingerAngles[2]/int.Parse(GetMaxFinger.FingerMaxNum[2]) + fingerAngles[3]/int.Parse(GetMaxFinger.FingerMaxNum[3]) + fingerAngles[4]/int.Parse(GetMaxFinger.FingerMaxNum[4]))/5*100);
 			AllData.Add(NowGestureGrade);
 			break;
 			
 		case 1:
 			// Index only: 120 against a maximum of 160 gives 75.
-			NowGestureGrade = Mathf.Round(Gradinte[1]/int.Parse(GetMaxFinger.FingerMaxNum[1]) *100);
+			NowGestureGrade = Mathf.Round(fingerAngles[1]/int.Parse(GetMaxFinger.FingerMaxNum[1]) *100);
 			AllData.Add(NowGestureGrade);
 			break;
 			
 		case 2:
 			// Thumb only, from slot 0.
-			NowGestureGrade = Mathf.Round(Gradinte[0]/int.Parse(GetMaxFinger.FingerMaxNum[0])*100);
+			NowGestureGrade = Mathf.Round(fingerAngles[0]/int.Parse(GetMaxFinger.FingerMaxNum[0])*100);
 			AllData.Add(NowGestureGrade);
 			break;
 		}

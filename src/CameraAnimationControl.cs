@@ -31,11 +31,11 @@ public class CameraAnimationControl : MonoBehaviour {
             if (!isOpen)
             {
                 //关闭动画
-                DestroyAnim();
+                DisableAnimator();
             }
         }
     }
-    void DestroyAnim()
+    void DisableAnimator()
     {
        // Disabling the animator keeps the component, so it could be enabled again.
        GetComponent<Animator>().enabled = false;

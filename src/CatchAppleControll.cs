@@ -24,14 +24,14 @@ public class CatchAppleControll : MonoBehaviour
     /// Index of the next apple among AppleAll's children; apples are taken in child order and each
     /// only once.
     /// </summary>
-    private int LastRangeNum;
+    private int nextAppleIndex;
     private GameObject shining;
     private Animator grilAction;
     public int Grade = 100;
     public int CatchAppleNum = 0;
     public float Endtime = 10;
     private float appledroptime;
-    private CatchUIClick catchUIstate;
+    private CatchUIClick catchUI;
     private GameObject AppleAll;
     private GameObject MainCamera;
     private GestureType[] TrainAction;
@@ -59,7 +59,7 @@ public class CatchAppleControll : MonoBehaviour
         catchstate = CatchState.Dontcatch;
         shining = GameObject.Find("shining");
         grilAction = Girl.GetComponent<Animator>();
-        catchUIstate = transform.GetComponent<CatchUIClick>();
+        catchUI = transform.GetComponent<CatchUIClick>();
         AppleAll = GameObject.Find("AppleAll");
         MainCamera = GameObject.Find("Main Camera");
         // Only these five gestures are ever requested, so only their branches in ShowTipGesture
@@ -163,9 +163,9 @@ public class CatchAppleControll : MonoBehaviour
     /// </summary>
     void selectApple()
     {
-        // Must not run with LastRangeNum at or past childCount; CatchComplete switches to the
+        // Must not run with nextAppleIndex at or past childCount; CatchComplete switches to the
         // result screen when the last apple is taken.
-        shootingapple = AppleAll.transform.GetChild(LastRangeNum).gameObject;
+        shootingapple = AppleAll.transform.GetChild(nextAppleIndex).gameObject;
         shining.transform.position = shootingapple.transform.position;
 
         if (shootingapple.transform.position.x < Girl.transform.position.x)
@@ -416,12 +416,12 @@ public class CatchAppleControll : MonoBehaviour
         StartCoroutine(waittime(voice, 1f));
         CatchAppleNum++;
         grilAction.SetInteger("Action", LeftOrRight);
-        LastRangeNum++;
+        nextAppleIndex++;
 
         // After the last apple the result screen is shown, even if time remains.
-        if (LastRangeNum >= AppleAll.transform.childCount)
+        if (nextAppleIndex >= AppleAll.transform.childCount)
         {
-            catchUIstate.catchUIstate = CatchUIClick.CatchUIState.ResultUI;
+            catchUI.catchUIstate = CatchUIClick.CatchUIState.ResultUI;
         }
         Grade += 100;
         catchstate = CatchState.Catching;

@@ -59,7 +59,7 @@ public class ChooseMouse : MonoBehaviour {
 		canmove = false;
 	}
 	public bool canchoose;
-	private float middle;
+	private float displacement;
 	private float catchtime;
 	public bool StopCheck;
 	public Text ErrorTip;
@@ -75,8 +75,8 @@ public class ChooseMouse : MonoBehaviour {
 		
 		// Averages sensor entries 1 to 4 and ignores entry 0. For example, 100, 120, 110 and 130
 		// give 115, which is above the 110 threshold.
-		middle = (float.Parse(fingerAngle[1])+float.Parse(fingerAngle[2])+float.Parse(fingerAngle[3])+float.Parse(fingerAngle[4]))/4;
-		DataTip.text = middle.ToString();
+		displacement = (float.Parse(fingerAngle[1])+float.Parse(fingerAngle[2])+float.Parse(fingerAngle[3])+float.Parse(fingerAngle[4]))/4;
+		DataTip.text = displacement.ToString();
 		ErrorTip.text = "good";
 		if(!StopCheck)
 		{
@@ -84,13 +84,13 @@ public class ChooseMouse : MonoBehaviour {
 			// then counts as a hit.
 			if(canchoose)
 			{
-				if(canmove && middle < 110)
+				if(canmove && displacement < 110)
 				{
 					canchoose = false;
 					_animChuizi.SetBool("Hit",false);
 				}
 			}
-			else if(middle > 110)
+			else if(displacement > 110)
 			{
 				_animChuizi.SetBool("Hit",true);
 				

@@ -32,7 +32,7 @@ public class Counthand : MonoBehaviour {
 	int fingNumNow;
 	int rotateAngelNow = 0;
 	float time;
-    int i;
+    int stepIndex;
    public  bool istrigger;
 
 	// Use this for initialization
@@ -85,15 +85,15 @@ public class Counthand : MonoBehaviour {
         time = time + Time.deltaTime;
         if (time> 0.02f)
         {
-            i++;
+            stepIndex++;
             time = 0;
         }
-        if (i>= countfinger.Length)
+        if (stepIndex>= countfinger.Length)
         {
-            i = countfinger.Length - 1;
+            stepIndex = countfinger.Length - 1;
         }
-        fingNumNow = countfinger[i];
-        rotateAngelNow = countfingerangel[i];
+        fingNumNow = countfinger[stepIndex];
+        rotateAngelNow = countfingerangel[stepIndex];
         CounterFinger(fingNumNow, rotateAngelNow);
 	}
 

@@ -19,18 +19,18 @@ public class FileUtils : MonoBehaviour {
 		//文件流信息
 		StreamWriter sw;
 		// Path and name are joined with "//".
-		FileInfo t = new FileInfo (path + "//" + name);
+		FileInfo file = new FileInfo (path + "//" + name);
 		// Any existing file is deleted and rewritten, so earlier content is replaced.
-		if (!t.Exists)
+		if (!file.Exists)
 		{
 			//如果此文件不存在则创建
-			sw = t.CreateText();
+			sw = file.CreateText();
 		}
 		else
 		{
 			//如果此文件存在则打开
-			t.Delete();
-			sw = t.CreateText();
+			file.Delete();
+			sw = file.CreateText();
 		}
 		//以行的形式写入信息
 		sw.WriteLine (info);
@@ -51,10 +51,10 @@ public class FileUtils : MonoBehaviour {
 	{
 		string resultStr = string.Empty;
 		//使用流的形式读取
-		FileInfo f=new FileInfo(path +"//"+ name);
+		FileInfo file=new FileInfo(path +"//"+ name);
 		
 		// Returns null for a missing or unopenable file, but an empty string for an empty file.
-		if (!f.Exists) {
+		if (!file.Exists) {
 			return null;
 		}else {
 			StreamReader sr=null;

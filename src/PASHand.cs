@@ -152,104 +152,104 @@ public class PASHand : MonoBehaviour {
 		}
 		// Abs treats bend in either direction the same; both arrays need at least five numeric
 		// entries or parsing throws.
-		float TemInConvert1 = Mathf.Abs(float.Parse(fingerAngle[0]));
-		float TemInConvert2 = Mathf.Abs(float.Parse(fingerAngle[1]));
-		float TemInConvert3 = Mathf.Abs(float.Parse(fingerAngle[2]));
-		float TemInConvert4 = Mathf.Abs(float.Parse(fingerAngle[3]));
-		float TemInConvert5 = Mathf.Abs(float.Parse(fingerAngle[4]));
-		float TemInConvert6 = Mathf.Abs(float.Parse(fingerAngleBad[0]));
-		float TemInConvert7 = Mathf.Abs(float.Parse(fingerAngleBad[1]));
-		float TemInConvert8 = Mathf.Abs(float.Parse(fingerAngleBad[2]));
-		float TemInConvert9= Mathf.Abs(float.Parse(fingerAngleBad[3]));
-		float TemInConvert10 = Mathf.Abs(float.Parse(fingerAngleBad[4]));
-		TemInConvert1/=(float.Parse(FingerMaxNum[0])/180);
-		TemInConvert2/=(float.Parse(FingerMaxNum[1])/180);
-		TemInConvert3/=(float.Parse(FingerMaxNum[2])/180);
-		TemInConvert4/=(float.Parse(FingerMaxNum[3])/180);
-		TemInConvert5/=(float.Parse(FingerMaxNum[4])/180);
+		float thumb_angle = Mathf.Abs(float.Parse(fingerAngle[0]));
+		float index_angle = Mathf.Abs(float.Parse(fingerAngle[1]));
+		float middle_angle = Mathf.Abs(float.Parse(fingerAngle[2]));
+		float ring_angle = Mathf.Abs(float.Parse(fingerAngle[3]));
+		float pink_angle = Mathf.Abs(float.Parse(fingerAngle[4]));
+		float thumb_angle_r = Mathf.Abs(float.Parse(fingerAngleBad[0]));
+		float index_angle_r = Mathf.Abs(float.Parse(fingerAngleBad[1]));
+		float middle_angle_r = Mathf.Abs(float.Parse(fingerAngleBad[2]));
+		float ring_angle_r= Mathf.Abs(float.Parse(fingerAngleBad[3]));
+		float pink_angle_r = Mathf.Abs(float.Parse(fingerAngleBad[4]));
+		thumb_angle/=(float.Parse(FingerMaxNum[0])/180);
+		index_angle/=(float.Parse(FingerMaxNum[1])/180);
+		middle_angle/=(float.Parse(FingerMaxNum[2])/180);
+		ring_angle/=(float.Parse(FingerMaxNum[3])/180);
+		pink_angle/=(float.Parse(FingerMaxNum[4])/180);
 		// The second set is scaled with the same per-finger maxima as the first set.
-		TemInConvert6/=(float.Parse(FingerMaxNum[0])/180);
-		TemInConvert7/=(float.Parse(FingerMaxNum[1])/180);
-		TemInConvert8/=(float.Parse(FingerMaxNum[2])/180);
-		TemInConvert9/=(float.Parse(FingerMaxNum[3])/180);
-		TemInConvert10/=(float.Parse(FingerMaxNum[4])/180);
+		thumb_angle_r/=(float.Parse(FingerMaxNum[0])/180);
+		index_angle_r/=(float.Parse(FingerMaxNum[1])/180);
+		middle_angle_r/=(float.Parse(FingerMaxNum[2])/180);
+		ring_angle_r/=(float.Parse(FingerMaxNum[3])/180);
+		pink_angle_r/=(float.Parse(FingerMaxNum[4])/180);
 		if (HandID == "1") 
 		{
 			// Each finger spreads its angle over three joints: the base takes 0.5 of it (thumb
 			// 0.04 added to rest), the middle 0.4, the tip 0.2 or 0.3. For 180 that gives 90, 72
 			// and 36 degrees.
-			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*TemInConvert1);
-			thumb2.transform.localEulerAngles=new Vector3(0.13f*TemInConvert1,-0.15f*TemInConvert1,0.2f*TemInConvert1);
-			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert1);
+			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*thumb_angle);
+			thumb2.transform.localEulerAngles=new Vector3(0.13f*thumb_angle,-0.15f*thumb_angle,0.2f*thumb_angle);
+			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*thumb_angle);
 			// Lerp with Time.time/4 moves from the rest angle to the target over the first 4 s
 			// after start, then holds at the target.
-			index1.transform.localEulerAngles=new Vector3(index1x,index1y,Mathf.Lerp(index1z,0.5f*TemInConvert2, Time.time/4));
-			index2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert2);
-			index3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert2);
-			middle1.transform.localEulerAngles=new Vector3(middle1x,middle1y,Mathf.Lerp(middle1z,0.5f*TemInConvert3, Time.time/4));
-			middle2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert3);
-			middle3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert3);
-			ring1.transform.localEulerAngles=new Vector3(ring1x,ring1y,Mathf.Lerp(ring1z,0.5f*TemInConvert4, Time.time/4));
-			ring2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert4);
-			ring3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert4);
-			pink1.transform.localEulerAngles=new Vector3(pink1x,pink1y,Mathf.Lerp(pink1z,0.5f*TemInConvert5, Time.time/4));
-			pink2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert5);
-			pink3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert5);
+			index1.transform.localEulerAngles=new Vector3(index1x,index1y,Mathf.Lerp(index1z,0.5f*index_angle, Time.time/4));
+			index2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*index_angle);
+			index3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*index_angle);
+			middle1.transform.localEulerAngles=new Vector3(middle1x,middle1y,Mathf.Lerp(middle1z,0.5f*middle_angle, Time.time/4));
+			middle2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*middle_angle);
+			middle3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*middle_angle);
+			ring1.transform.localEulerAngles=new Vector3(ring1x,ring1y,Mathf.Lerp(ring1z,0.5f*ring_angle, Time.time/4));
+			ring2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*ring_angle);
+			ring3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*ring_angle);
+			pink1.transform.localEulerAngles=new Vector3(pink1x,pink1y,Mathf.Lerp(pink1z,0.5f*pink_angle, Time.time/4));
+			pink2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*pink_angle);
+			pink3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*pink_angle);
 			// Pause only freezes the second model; the first keeps following live angles.
 			if (!isStop) 
 			{
-				thumb1_r.transform.localEulerAngles=new Vector3(thumb1x_r,thumb1y_r,thumb1z_r+0.04f*TemInConvert6);
-				thumb2_r.transform.localEulerAngles=new Vector3(0.13f*TemInConvert6,-0.15f*TemInConvert6,0.2f*TemInConvert6);
-				thumb3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert6);
-				index1_r.transform.localEulerAngles=new Vector3(index1x_r,index1y_r,Mathf.Lerp(index1z_r,0.5f*TemInConvert7, Time.time/4));
-				index2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert7);
-				index3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert7);
-				middle1_r.transform.localEulerAngles=new Vector3(middle1x_r,middle1y_r,Mathf.Lerp(middle1z_r,0.5f*TemInConvert8, Time.time/4));
-				middle2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert8);
-				middle3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert8);
-				ring1_r.transform.localEulerAngles=new Vector3(ring1x_r,ring1y_r,Mathf.Lerp(ring1z_r,0.5f*TemInConvert9, Time.time/4));
-				ring2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert9);
-				ring3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert9);
-				pink1_r.transform.localEulerAngles=new Vector3(pink1x_r,pink1y_r,Mathf.Lerp(pink1z_r,0.5f*TemInConvert10, Time.time/4));
-				pink2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert10);
-				pink3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert10);
+				thumb1_r.transform.localEulerAngles=new Vector3(thumb1x_r,thumb1y_r,thumb1z_r+0.04f*thumb_angle_r);
+				thumb2_r.transform.localEulerAngles=new Vector3(0.13f*thumb_angle_r,-0.15f*thumb_angle_r,0.2f*thumb_angle_r);
+				thumb3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*thumb_angle_r);
+				index1_r.transform.localEulerAngles=new Vector3(index1x_r,index1y_r,Mathf.Lerp(index1z_r,0.5f*index_angle_r, Time.time/4));
+				index2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*index_angle_r);
+				index3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*index_angle_r);
+				middle1_r.transform.localEulerAngles=new Vector3(middle1x_r,middle1y_r,Mathf.Lerp(middle1z_r,0.5f*middle_angle_r, Time.time/4));
+				middle2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*middle_angle_r);
+				middle3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*middle_angle_r);
+				ring1_r.transform.localEulerAngles=new Vector3(ring1x_r,ring1y_r,Mathf.Lerp(ring1z_r,0.5f*ring_angle_r, Time.time/4));
+				ring2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*ring_angle_r);
+				ring3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*ring_angle_r);
+				pink1_r.transform.localEulerAngles=new Vector3(pink1x_r,pink1y_r,Mathf.Lerp(pink1z_r,0.5f*pink_angle_r, Time.time/4));
+				pink2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*pink_angle_r);
+				pink3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*pink_angle_r);
 			}
 		} 
 		else if (HandID == "0") 
 		{
 			// With HandID "0" the two sets swap models, so each hand still mirrors the other.
-			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*TemInConvert6);
-			thumb2.transform.localEulerAngles=new Vector3(0.13f*TemInConvert6,-0.15f*TemInConvert6,0.2f*TemInConvert6);
-			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert6);
-			index1.transform.localEulerAngles=new Vector3(index1x,index1y,Mathf.Lerp(index1z,0.5f*TemInConvert7, Time.time/4));
-			index2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert7);
-			index3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert7);
-			middle1.transform.localEulerAngles=new Vector3(middle1x,middle1y,Mathf.Lerp(middle1z,0.5f*TemInConvert8, Time.time/4));
-			middle2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert8);
-			middle3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert8);
-			ring1.transform.localEulerAngles=new Vector3(ring1x,ring1y,Mathf.Lerp(ring1z,0.5f*TemInConvert9, Time.time/4));
-			ring2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert9);
-			ring3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert9);
-			pink1.transform.localEulerAngles=new Vector3(pink1x,pink1y,Mathf.Lerp(pink1z,0.5f*TemInConvert10, Time.time/4));
-			pink2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert10);
-			pink3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert10);
+			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*thumb_angle_r);
+			thumb2.transform.localEulerAngles=new Vector3(0.13f*thumb_angle_r,-0.15f*thumb_angle_r,0.2f*thumb_angle_r);
+			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*thumb_angle_r);
+			index1.transform.localEulerAngles=new Vector3(index1x,index1y,Mathf.Lerp(index1z,0.5f*index_angle_r, Time.time/4));
+			index2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*index_angle_r);
+			index3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*index_angle_r);
+			middle1.transform.localEulerAngles=new Vector3(middle1x,middle1y,Mathf.Lerp(middle1z,0.5f*middle_angle_r, Time.time/4));
+			middle2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*middle_angle_r);
+			middle3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*middle_angle_r);
+			ring1.transform.localEulerAngles=new Vector3(ring1x,ring1y,Mathf.Lerp(ring1z,0.5f*ring_angle_r, Time.time/4));
+			ring2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*ring_angle_r);
+			ring3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*ring_angle_r);
+			pink1.transform.localEulerAngles=new Vector3(pink1x,pink1y,Mathf.Lerp(pink1z,0.5f*pink_angle_r, Time.time/4));
+			pink2.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*pink_angle_r);
+			pink3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*pink_angle_r);
 			if (!isStop) 
 			{
-				thumb1_r.transform.localEulerAngles=new Vector3(thumb1x_r,thumb1y_r,thumb1z_r+0.04f*TemInConvert1);
-				thumb2_r.transform.localEulerAngles=new Vector3(0.13f*TemInConvert1,-0.15f*TemInConvert1,0.2f*TemInConvert1);
-				thumb3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*TemInConvert1);
-				index1_r.transform.localEulerAngles=new Vector3(index1x_r,index1y_r,Mathf.Lerp(index1z_r,0.5f*TemInConvert2, Time.time/4));
-				index2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert2);
-				index3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert2);
-				middle1_r.transform.localEulerAngles=new Vector3(middle1x_r,middle1y_r,Mathf.Lerp(middle1z_r,0.5f*TemInConvert3, Time.time/4));
-				middle2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert3);
-				middle3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert3);
-				ring1_r.transform.localEulerAngles=new Vector3(ring1x_r,ring1y_r,Mathf.Lerp(ring1z_r,0.5f*TemInConvert4, Time.time/4));
-				ring2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert4);
-				ring3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert4);
-				pink1_r.transform.localEulerAngles=new Vector3(pink1x_r,pink1y_r,Mathf.Lerp(pink1z_r,0.5f*TemInConvert5, Time.time/4));
-				pink2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*TemInConvert5);
-				pink3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*TemInConvert5);
+				thumb1_r.transform.localEulerAngles=new Vector3(thumb1x_r,thumb1y_r,thumb1z_r+0.04f*thumb_angle);
+				thumb2_r.transform.localEulerAngles=new Vector3(0.13f*thumb_angle,-0.15f*thumb_angle,0.2f*thumb_angle);
+				thumb3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*thumb_angle);
+				index1_r.transform.localEulerAngles=new Vector3(index1x_r,index1y_r,Mathf.Lerp(index1z_r,0.5f*index_angle, Time.time/4));
+				index2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*index_angle);
+				index3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*index_angle);
+				middle1_r.transform.localEulerAngles=new Vector3(middle1x_r,middle1y_r,Mathf.Lerp(middle1z_r,0.5f*middle_angle, Time.time/4));
+				middle2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*middle_angle);
+				middle3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*middle_angle);
+				ring1_r.transform.localEulerAngles=new Vector3(ring1x_r,ring1y_r,Mathf.Lerp(ring1z_r,0.5f*ring_angle, Time.time/4));
+				ring2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*ring_angle);
+				ring3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*ring_angle);
+				pink1_r.transform.localEulerAngles=new Vector3(pink1x_r,pink1y_r,Mathf.Lerp(pink1z_r,0.5f*pink_angle, Time.time/4));
+				pink2_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.4f*pink_angle);
+				pink3_r.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.2f*pink_angle);
 			}
 		}
 	}

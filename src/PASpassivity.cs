@@ -34,13 +34,13 @@ public class PASpassivity : MonoBehaviour
 
     AndroidJavaClass jc;
     AndroidJavaObject jo;
-    int i;
-    int[] ints = new int[180];
+    int sampleIndex;
+    int[] angleTable = new int[180];
     /// <summary>
     /// Same table as in fisttestmove. The replay reads indices 0 to 112, so it must keep at least
     /// 113 entries.
     /// </summary>
-    int[] ints1 = new int[] {
+    int[] bendSamples = new int[] {
         20,31,37,43,55,58,62,65,67,70,
         83,93,103,109,119,126,137,142,145,
         148,151,156,160,165,170,172,174,179,177,174,171,168,163,158,
@@ -123,7 +123,7 @@ public class PASpassivity : MonoBehaviour
 
         for (int i = 0; i < 180; i ++)
         {
-            ints[i] = i;
+            angleTable[i] = i;
         }
     }
     void Update()
@@ -140,15 +140,15 @@ public class PASpassivity : MonoBehaviour
         time += Time.deltaTime;
         if (time > 0.1f)
         {
-            i++;
+            sampleIndex++;
             time = 0;
         }
         // The index is read before wrapping, so 112 is the last sample shown. Moving the wrap
         // above the read would skip it.
-        angle = ints1[i];
-        if (i > 111)
+        angle = bendSamples[sampleIndex];
+        if (sampleIndex > 111)
         {
-            i = 0;
+            sampleIndex = 0;
         }
         switch (fingerNum)
         {

@@ -140,9 +140,9 @@ public class PasAniControll1 : MonoBehaviour
 		/// Maps a gesture to the text spoken by the host TTS; gestures without a case give an empty
 		/// string.
 		/// </summary>
-		string SayName (GestureType v)
+		string SayName (GestureType gesture)
 		{
-				switch (v) {
+				switch (gesture) {
 				case GestureType.NoGesture:
 						return "无状态";
 				
@@ -281,11 +281,11 @@ public class PasAniControll1 : MonoBehaviour
 	/// The third argument is passed as a string to the host activity's u3dTTS method as its speed
 	/// value. runOne becomes true again only after the wait, not when speech finishes.
 	/// </summary>
-	IEnumerator playvoice (string toLowerStr,float waittime,string sayspeed)
+	IEnumerator playvoice (string speechText,float waittime,string sayspeed)
 	{
 		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");  
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
-		jo.Call ("u3dTTS",toLowerStr,sayspeed); 
+		jo.Call ("u3dTTS",speechText,sayspeed); 
 		yield return new WaitForSeconds (waittime);
 		runOne = true;
 

@@ -38,9 +38,9 @@ public class PictureControl : MonoBehaviour {
     public ArrayList resultAngel=new ArrayList();// 五个FloatList数据
     private float time;
 
-    private int i=0;
+    private int pictureIndex=0;
 
-	int j = 0;
+	int resultIndex = 0;
 
     public Text nowTestFinger;
     private float time1;
@@ -127,23 +127,23 @@ public class PictureControl : MonoBehaviour {
 		time1 += Time.deltaTime;
 
 		if (time1 > 1) {
-			// One child of resultUI appears each second. Children 1-5 get angle j-1, so
+			// One child of resultUI appears each second. Children 1-5 get angle resultIndex-1, so
 			// resultAngel needs at least five entries, each parseable as float.
-			result.transform.GetChild(j).gameObject.SetActive (true);
-			if(j>0&&j<6)
+			result.transform.GetChild(resultIndex).gameObject.SetActive (true);
+			if(resultIndex>0&&resultIndex<6)
 			{
-				Text resulttext=result.transform.GetChild(j).GetChild(0).GetComponent<Text>();
+				Text resulttext=result.transform.GetChild(resultIndex).GetChild(0).GetComponent<Text>();
 				Debug.Log ("ss");
 
-				resulttext.text=resultAngel[j-1].ToString();
+				resulttext.text=resultAngel[resultIndex-1].ToString();
 			
-				SendresultAngel[j-1]=float.Parse(resultAngel[j-1].ToString());
+				SendresultAngel[resultIndex-1]=float.Parse(resultAngel[resultIndex-1].ToString());
 			}
-			j++;
-			// j stops at 7. The angles are sent once on the tick after child 7 appears, and
+			resultIndex++;
+			// resultIndex stops at 7. The angles are sent once on the tick after child 7 appears, and
 			// isSendToAndroid prevents sending again on later ticks.
-			if(j>7){
-				j=7;
+			if(resultIndex>7){
+				resultIndex=7;
 				if(isSendToAndroid){
 				AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");  
 				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
@@ -162,16 +162,16 @@ public class PictureControl : MonoBehaviour {
 		if (time > 1) {
 						// Each scene owns three consecutive sprites; scene 2 uses 3, 4 and 5,
 						// changing every second. The same formula applies in ActivityState 2.
-						Now.sprite = finger [i + (SceneState - 1) * 3];
-						i++;
+						Now.sprite = finger [pictureIndex + (SceneState - 1) * 3];
+						pictureIndex++;
 						time = 0;
 
 				
 		}
 
-		if(i>2)
+		if(pictureIndex>2)
 		{
-			i=0;
+			pictureIndex=0;
 		}
 	}
 

@@ -5,10 +5,10 @@ public class Sound : MonoBehaviour {
     public AudioClip[] sound;
     public Text GradeText;
     private float time = 0;
-    private float InitTime = 0;
+    private float hiddenTime = 0;
     private int index = 0;//爆炸后的提示音
     GameObject qiqiu;
-    bool Init = false;
+    bool balloonHidden = false;
     private float Grade = 0;//0分
 	// Use this for initialization
 	void Start () {
@@ -23,24 +23,24 @@ public class Sound : MonoBehaviour {
         GradeText.text = "得分：" + Grade.ToString();
         //爆炸后播放提示音
         // A hidden balloon cannot be hit again before it is back.
-        if (Input.GetKeyDown(KeyCode.Space) && !Init)
+        if (Input.GetKeyDown(KeyCode.Space) && !balloonHidden)
         {
             GameObject.Find("QiQiuAll").transform.GetChild(0).gameObject.SetActive(false);
             Grade += 100;
             PlaySoundBomb();
             PlaySoundTip(time);
-            Init = true;
+            balloonHidden = true;
         }
-        if (Init)
+        if (balloonHidden)
         {
-            InitTime += Time.deltaTime;
+            hiddenTime += Time.deltaTime;
             // After two seconds the first balloon comes back and the flag clears, so one hit
             // always leads to exactly one respawn.
-            if (InitTime > 2)
+            if (hiddenTime > 2)
             {
                 GameObject.Find("QiQiuAll").transform.GetChild(0).gameObject.SetActive(true);
-                InitTime = 0;
-                Init = false;
+                hiddenTime = 0;
+                balloonHidden = false;
             }
         }
 	}

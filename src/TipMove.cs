@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// score to the host app.
 /// </summary>
 public class TipMove : MonoBehaviour {
-    float y;
+    float arrowBaseY;
     internal int index;
     internal int tipRight;
     /// <summary>
@@ -26,7 +26,7 @@ public class TipMove : MonoBehaviour {
     bool isSendToAndroid=true;
     // Use this for initialization
     void Start () {
-        y = arrow.transform.position.y;
+        arrowBaseY = arrow.transform.position.y;
 	}
 
     // Update is called once per frame
@@ -78,7 +78,7 @@ public class TipMove : MonoBehaviour {
             tipLighting();
             // The arrow steps 0.15 left per key from 6.82, so key 3 sits at x 6.52, bobbing up to
             // 0.1 above its start height.
-            arrow.transform.position = new Vector3(6.82f- 0.15f*(tipRight-1), y + Mathf.PingPong(Time.time / 5, 0.1f), transform.position.z);
+            arrow.transform.position = new Vector3(6.82f- 0.15f*(tipRight-1), arrowBaseY + Mathf.PingPong(Time.time / 5, 0.1f), transform.position.z);
         }
         
     }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class TipMove1 : MonoBehaviour
 {
-    float y;
+    float arrowBaseY;
     internal int index;
     internal int tipRight;
     internal int[] songNow;
@@ -51,7 +51,7 @@ public class TipMove1 : MonoBehaviour
 
     void Start ()
     {
-        y = arrowLeft.transform.localPosition.y;
+        arrowBaseY = arrowLeft.transform.localPosition.y;
         thisstate = PianoState.chooseSong;
         lajinCamera = GameObject.Find("Path").GetComponent<CameraPathAnimator>();
         Canvas = GameObject.Find("Canvas");
@@ -112,12 +112,12 @@ public class TipMove1 : MonoBehaviour
 
                 tipLighting();
                 // Each song step moves the arrow 0.24 units; for tipRight 3 the left arrow sits at
-                // -1.82-0.48 = -2.30. PingPong bobs it between y and y+0.6 every 1.2 seconds.
-                arrowLeft.transform.localPosition = new Vector3 ((-1.82f-0.24f*(tipRight-1)), y + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
-                arrowRight.transform.localPosition = new Vector3 (1.42f+0.24f*(tipRight-1), y + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                // -1.82-0.48 = -2.30. PingPong bobs it between arrowBaseY and arrowBaseY+0.6 every 1.2 seconds.
+                arrowLeft.transform.localPosition = new Vector3 ((-1.82f-0.24f*(tipRight-1)), arrowBaseY + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                arrowRight.transform.localPosition = new Vector3 (1.42f+0.24f*(tipRight-1), arrowBaseY + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
 
-                TipNumLeft.transform.localPosition = new Vector3 ((-1.93f-0.24f*(tipRight-1)), y+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
-                TipNumRight.transform.localPosition = new Vector3 (1.5f+0.24f*(tipRight-1), y+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                TipNumLeft.transform.localPosition = new Vector3 ((-1.93f-0.24f*(tipRight-1)), arrowBaseY+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                TipNumRight.transform.localPosition = new Vector3 (1.5f+0.24f*(tipRight-1), arrowBaseY+1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
 
                 // The hint sprite is loaded by the note number, so a sprite named 1 to 5 must
                 // exist under Piano/TipNum.

@@ -15,7 +15,7 @@ public class TipMoveChange : MonoBehaviour {
         Playingshowresult
     }
     //初始化一些数值和各种状态
-    private float y;
+    private float arrowBaseY;
     /// <summary>
     /// Position in songNow. It also sets the score, index * 100 + 100, so the score shows 100
     /// before any note is played.
@@ -102,7 +102,7 @@ public class TipMoveChange : MonoBehaviour {
     void Start()
     {
         // Base height for the bobbing arrows and numbers.
-        y = arrowLeft.transform.localPosition.y;
+        arrowBaseY = arrowLeft.transform.localPosition.y;
         thisstate = PianoState.chooseSong;
         lajinCamera = GameObject.Find("Path").GetComponent<CameraPathAnimator>();
         Canvas = GameObject.Find("Canvas");
@@ -180,13 +180,13 @@ public class TipMoveChange : MonoBehaviour {
                         break;
                     }
                     //下面的箭头左右移动位置
-                    arrowLeft.transform.localPosition = new Vector3(-1.82f - 0.24f * (songNow[index] - 1), y + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                    arrowLeft.transform.localPosition = new Vector3(-1.82f - 0.24f * (songNow[index] - 1), arrowBaseY + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                     // x moves 0.24 per note. For note 4: left −1.82 − 0.72 = −2.54, right 1.42 +
                     // 0.72 = 2.14. PingPong(Time.time / 2, 0.6) bobs 0..0.6 with a 2.4 s cycle.
-                    arrowRight.transform.localPosition = new Vector3(1.42f + 0.24f * (songNow[index] - 1), y + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                    arrowRight.transform.localPosition = new Vector3(1.42f + 0.24f * (songNow[index] - 1), arrowBaseY + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                     // Numbers sit 1.2 above the arrows with the same bob.
-                    TipNumLeft.transform.localPosition = new Vector3(-1.93f - 0.24f * (songNow[index] - 1), y + 1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
-                    TipNumRight.transform.localPosition = new Vector3(1.50f + 0.24f * (songNow[index] - 1), y + 1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                    TipNumLeft.transform.localPosition = new Vector3(-1.93f - 0.24f * (songNow[index] - 1), arrowBaseY + 1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
+                    TipNumRight.transform.localPosition = new Vector3(1.50f + 0.24f * (songNow[index] - 1), arrowBaseY + 1.2f + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                     //根据音高找到箭头上的数字并替代
                     // The sprite is chosen by finger number, 1..5, not by note.
                     Sprite tipNum = Resources.Load("Piano/TipNum/" + tipRight, typeof(Sprite)) as Sprite;
@@ -541,8 +541,8 @@ public class TipMoveChange : MonoBehaviour {
     //返回游戏
     public void back()
     {
-        GameObject Button = Instantiate(Resources.Load("ButtonSound")) as GameObject;
-        StartCoroutine(waittime(Button, 1f));
+        GameObject buttonSound = Instantiate(Resources.Load("ButtonSound")) as GameObject;
+        StartCoroutine(waittime(buttonSound, 1f));
         //发送分数给android
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
@@ -554,8 +554,8 @@ public class TipMoveChange : MonoBehaviour {
     //重玩游戏 保留手的选择
     public void reset()
     {
-        GameObject Button = Instantiate(Resources.Load("ButtonSound")) as GameObject;
-        StartCoroutine(waittime(Button, 1f));
+        GameObject buttonSound = Instantiate(Resources.Load("ButtonSound")) as GameObject;
+        StartCoroutine(waittime(buttonSound, 1f));
         // The reload recreates this component, so index, the countdown and the send guard start
         // fresh.
         Application.LoadLevel("Piano New Scene 1");
@@ -564,9 +564,9 @@ public class TipMoveChange : MonoBehaviour {
     //强制展示结算
     public void DropOut()
     {
-        GameObject Button = Instantiate(Resources.Load("ButtonSound")) as GameObject;
+        GameObject buttonSound = Instantiate(Resources.Load("ButtonSound")) as GameObject;
         Canvas.transform.GetChild(4).GetChild(3).gameObject.SetActive(true);
-        StartCoroutine(waittime(Button, 1f));
+        StartCoroutine(waittime(buttonSound, 1f));
         thisstate = PianoState.showresult;
     }
 

@@ -79,9 +79,9 @@ public class animatorControll : MonoBehaviour
     /// Maps a gesture to the phrase spoken after "开始训练"; any gesture not listed gives an empty
     /// string, so only the prefix is spoken.
     /// </summary>
-    private string SayName(GestureType v)
+    private string SayName(GestureType gesture)
     {
-        switch (v)
+        switch (gesture)
         {
             case GestureType.NoGesture:
                 return "无状态";
@@ -144,15 +144,15 @@ public class animatorControll : MonoBehaviour
 
     }
     /// <summary>
-    /// Speaks toLowerStr through the activity's u3dTTS, then after waittime seconds re-arms runOne
+    /// Speaks speechText through the activity's u3dTTS, then after waittime seconds re-arms runOne
     /// so the next gesture can be announced.
     /// </summary>
-    IEnumerator playvoice(string toLowerStr, float waittime)
+    IEnumerator playvoice(string speechText, float waittime)
     {
 
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        jo.Call("u3dTTS", toLowerStr, "6");
+        jo.Call("u3dTTS", speechText, "6");
         yield return new WaitForSeconds(waittime);
         runOne = true;
 

@@ -28,7 +28,7 @@ public class assessTimeEdit : MonoBehaviour
     float angle5;
     float time;
     public Slider CompleteTime;
-    Text uitest;
+    Text alltimeText;
     internal System.Collections.ArrayList AllTimeList = new System.Collections.ArrayList();
 
 
@@ -39,13 +39,13 @@ public class assessTimeEdit : MonoBehaviour
         fingerAngle = new string[] { "0", "0", "0", "0", "0" };
         // Relies on the scene layout: the sixth child of "result", then its first child, must hold
         // a Text.
-        uitest = GameObject.Find("result").transform.GetChild(5).GetChild(0).gameObject.GetComponent<Text>();
+        alltimeText = GameObject.Find("result").transform.GetChild(5).GetChild(0).gameObject.GetComponent<Text>();
 
     }
 
     void Update()
     {
-        uitest.text = ((int)alltime).ToString();
+        alltimeText.text = ((int)alltime).ToString();
         // PASassesstest.fingerAngle must hold five numeric strings; a value that does not parse
         // throws every frame.
         angle1 = Mathf.Abs(float.Parse(pASassesstest.fingerAngle[0]));

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 public class bamboo : MonoBehaviour {
-    PandaClick selectLevel;
+    PandaClick pandaClick;
     int speed;
     private bool isTrigger;
     RawImage qipao;
@@ -11,10 +11,10 @@ public class bamboo : MonoBehaviour {
     private GameObject voice;
 	// Use this for initialization
 	void Start () {
-        selectLevel = GameObject.Find("Main Camera").GetComponent<PandaClick>();
+        pandaClick = GameObject.Find("Main Camera").GetComponent<PandaClick>();
         // Speed is read once, so a later change to speedLevel only affects bamboo spawned after
         // it.
-        speed = selectLevel.speedLevel;
+        speed = pandaClick.speedLevel;
         qipao = transform.GetComponent<RawImage>();
     }
 	
@@ -57,11 +57,11 @@ public class bamboo : MonoBehaviour {
         if (collision.name == "role" && !isTrigger)
         {
 
-            selectLevel.gradeNum += 100;
-            selectLevel.bambooNum++;
+            pandaClick.gradeNum += 100;
+            pandaClick.bambooNum++;
             // The range is 0..4, so soundAll must hold at least five clips.
             int num = Random.Range(0, 5);
-            this.GetComponent<AudioSource>().clip = selectLevel.soundAll[num];
+            this.GetComponent<AudioSource>().clip = pandaClick.soundAll[num];
             this.GetComponent<AudioSource>().Play();
           voice=  (GameObject)Instantiate(Resources.Load("GetBamboo"));
             // The sound object goes after 1 s, or sooner if the effect ends first.

@@ -9,7 +9,7 @@ public class fist : MonoBehaviour {
     private float time;
 
     private int angleIndex;
-    private int[] ints = new int[181];
+    private int[] angleTable = new int[181];
     
       GameObject thumb1;
       GameObject index1;
@@ -50,10 +50,10 @@ public class fist : MonoBehaviour {
         ring2 = GameObject.Find("ring2_r");
         ring3 = GameObject.Find("ring3_r");
 
-        // ints[i] equals i, so angle always equals the index it was read from.
+        // angleTable[i] equals i, so angle always equals the index it was read from.
         for (int i = 0; i < 181;i++ )
         {
-            ints[i] = i;
+            angleTable[i] = i;
         }
     }
 
@@ -65,7 +65,7 @@ public class fist : MonoBehaviour {
         // cycle takes a little over 18 s.
         if (time > 0.1f)
         {
-            angle = ints[angleIndex];
+            angle = angleTable[angleIndex];
             angleIndex++;
             // Wrapping after 180 opens the fist at once rather than easing back.
             if(angleIndex>180)

@@ -20,14 +20,14 @@ public class fisttestmove : MonoBehaviour
     float pink1x, pink1y, pink1z;
     float thumb1x, thumb1y, thumb1z;
     public bool isCanPick;
-    int i;
+    int sampleIndex;
     public GameObject[] things;
-    int[] ints = new int[180];
+    int[] angleTable = new int[180];
     /// <summary>
     /// Recorded bend values, one per 0.1 s step. The replay reads indices 0 to 112, so this table
     /// must keep at least 113 entries.
     /// </summary>
-    int[] ints1 = new int[] {
+    int[] bendSamples = new int[] {
         20,31,37,43,55,58,62,65,67,70,
         83,93,103,109,119,126,137,142,145,
         148,151,156,160,165,170,172,174,179,177,174,171,168,163,158,
@@ -103,7 +103,7 @@ public class fisttestmove : MonoBehaviour
         
         for (int i = 0; i < 180; i++)
         {
-            ints[i] = i;
+            angleTable[i] = i;
         }
     }
 
@@ -173,20 +173,20 @@ public class fisttestmove : MonoBehaviour
 
     /// <summary>
     /// Plays one step of the sequence per 0.1 s on all five fingers. The index is read before the
-    /// wrap check, so i reaches 112 once per cycle and then starts again at 0.
+    /// wrap check, so sampleIndex reaches 112 once per cycle and then starts again at 0.
     /// </summary>
     private void TheSameAs()
     {
         time += Time.deltaTime;
         if (time > 0.1f)
         {
-            i++;
+            sampleIndex++;
             time = 0;
         }
-        angle = ints1[i];
-        if (i > 111)
+        angle = bendSamples[sampleIndex];
+        if (sampleIndex > 111)
         {
-            i = 0;
+            sampleIndex = 0;
         }
         // Each joint bends by a fixed fraction of the sample. For a sample of 179: index1 gets
         // 89.5, index2 71.6 and index3 35.8 degrees about z.

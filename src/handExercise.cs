@@ -112,10 +112,10 @@ public class handExercise : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Space)) 
         { 
             NowGestureNum++;
-            GameObject Task= GameObject.Find("Cylinder_catch");
-            Task.SetActive(false);
-            Task = GameObject.Find("ball_catch");
-            Task.SetActive(false);
+            GameObject catchObject= GameObject.Find("Cylinder_catch");
+            catchObject.SetActive(false);
+            catchObject = GameObject.Find("ball_catch");
+            catchObject.SetActive(false);
             Debug.Log("123");
             // Once the index reaches the list length only the prompt changes; the next CheckState
             // call then indexes past the end unless A is pressed first.
@@ -185,8 +185,8 @@ public class handExercise : MonoBehaviour {
         {
             NowGestureString.text = "球状抓握";
             HandAnimator.SetInteger("HandGesture", 7);
-            GameObject catchCylinder = GameObject.Find("ball_catch");
-            catchCylinder.SetActive(true);
+            GameObject catchBall = GameObject.Find("ball_catch");
+            catchBall.SetActive(true);
 
 
         }

@@ -19,9 +19,9 @@ public class songchoose : MonoBehaviour {
     {
             // The fifth character of this object's name must be the song digit, for example
             // "Song1" gives 1. Shorter names or non-digits make the parse throw.
-            int songListener = int.Parse(transform.name.Substring(4,1));
-            startSong.ChooseSong(songListener);
-            GameObject songBreak = Instantiate(Resources.Load("ButtonSound")) as GameObject;
+            int songNumber = int.Parse(transform.name.Substring(4,1));
+            startSong.ChooseSong(songNumber);
+            GameObject buttonSound = Instantiate(Resources.Load("ButtonSound")) as GameObject;
             GameObject.Find("Canvas").transform.GetChild(1).gameObject.SetActive(false);
     }
 
