@@ -94,8 +94,8 @@ public class AngryBirds01Control : MonoBehaviour
         //根据通关结果设置评分 只有全部通关才显示3星级
         if (Pig1s.Length == 1)
         {
-            // Pig1s was captured in the last Update before the delay, so this reflects that
-            // earlier count.
+            // Update refreshes Pig1s each frame, so this is the count of the last frame before
+            // GameOver runs.
             FinishUi.MyScore = 0;
         }
         else

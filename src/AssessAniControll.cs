@@ -384,7 +384,7 @@ public class AssessAniControll : MonoBehaviour {
 	
 
 	/// <summary>
-	/// Reloading the scene discards AllData and the step count.
+	/// Loads the scene "Hand Passivity exercise", which discards AllData and the step count.
 	/// </summary>
 	public void reset()
 	{

@@ -223,8 +223,8 @@ public class CatchAppleControll : MonoBehaviour
             fingerAngle = new string[] { "0", "0", "0", "0", "0" };
         }
 
-        // float.Parse throws on non-numeric text or an array under five entries, which would stop
-        // this Update.
+        // float.Parse throws on non-numeric text, and the indexing on an array under five
+        // entries, which would stop this Update.
         angle1 = Mathf.Abs(float.Parse(fingerAngle[0]));
         angle2 = Mathf.Abs(float.Parse(fingerAngle[1]));
         angle3 = Mathf.Abs(float.Parse(fingerAngle[2]));

@@ -19,8 +19,7 @@ public class ColliderCheck1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Nothing in this class sets isCanMove, so this branch runs only if another script sets
-		// it.
+		// isCanMove is private and nothing sets it, so this branch does not run.
 		if (isCanMove) 
 		{
 			time += Time.deltaTime;

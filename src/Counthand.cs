@@ -24,7 +24,8 @@ public class Counthand : MonoBehaviour {
     float thumb1z;
 
     /// <summary>
-    /// Each pair of entries gives the finger to move and its rotation. Only values 1 and 4 appear,
+    /// Entries at the same index here and in countfingerangel give the finger to move and its
+    /// rotation. Only values 1 and 4 appear,
     /// so only the thumb and ring finger animate.
     /// </summary>
     int[] countfinger = { 1, 4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4,1,4};
@@ -80,8 +81,8 @@ public class Counthand : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Moves one step every 0.02 seconds at most, so the 30 steps finish in about 0.6 seconds
-        // and then hold on the last one.
+        // Moves one step per frame at most, and only after more than 0.02 seconds, so the 30
+        // steps take at least 0.6 seconds and then hold on the last one.
         time = time + Time.deltaTime;
         if (time> 0.02f)
         {

@@ -48,7 +48,7 @@ public class Enemy : MonoBehaviour
                 connon_fire.score += 100;
                 enemyAnimator.SetTrigger("hit1");
                 life -=2;
-                // Life is clamped at 0 so the death check in Update stays true.
+                // Life does not go below 0.
                 if (life < 0)
                 {
                     life = 0;

@@ -218,7 +218,7 @@ public class ModelController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Move is never called in the code shown.
+    /// Move is never called.
     /// </summary>
     void Move()
     {

@@ -175,9 +175,9 @@ public class PASHand : MonoBehaviour {
 		pink_angle_r/=(float.Parse(FingerMaxNum[4])/180);
 		if (HandID == "1") 
 		{
-			// Each finger spreads its angle over three joints: the base takes 0.5 of it (thumb
-			// 0.04 added to rest), the middle 0.4, the tip 0.2 or 0.3. For 180 that gives 90, 72
-			// and 36 degrees.
+			// Each finger spreads its angle over three joints: the base takes 0.5 of it, the middle
+			// 0.4, the tip 0.2; the thumb adds 0.04 to rest at the base, 0.13/-0.15/0.2 in the
+			// middle and 0.3 at the tip. For 180 that gives 90, 72 and 36 degrees.
 			thumb1.transform.localEulerAngles=new Vector3(thumb1x,thumb1y,thumb1z+0.04f*thumb_angle);
 			thumb2.transform.localEulerAngles=new Vector3(0.13f*thumb_angle,-0.15f*thumb_angle,0.2f*thumb_angle);
 			thumb3.transform.localEulerAngles=new Vector3(0.0f,0.0f,0.3f*thumb_angle);

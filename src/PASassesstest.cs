@@ -120,7 +120,7 @@ public class PASassesstest : MonoBehaviour {
 
 		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");  
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");  
-		// The config array needs at least 15 entries, or the next line throws.
+		// The config array needs at least 15 entries, or the FingerMaxNum line below throws.
 		FingerAllInitNum = jo.Call<string[]>("getConfigArray");
 
 		FingerMaxNum = new string[]{FingerAllInitNum[10],FingerAllInitNum[11],FingerAllInitNum[12],FingerAllInitNum[13],FingerAllInitNum[14]};

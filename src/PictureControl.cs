@@ -140,8 +140,8 @@ public class PictureControl : MonoBehaviour {
 				SendresultAngel[resultIndex-1]=float.Parse(resultAngel[resultIndex-1].ToString());
 			}
 			resultIndex++;
-			// resultIndex stops at 7. The angles are sent once on the tick after child 7 appears, and
-			// isSendToAndroid prevents sending again on later ticks.
+			// resultIndex stops at 7. The angles are sent once, on the tick that first shows child 7,
+			// and isSendToAndroid prevents sending again on later ticks.
 			if(resultIndex>7){
 				resultIndex=7;
 				if(isSendToAndroid){

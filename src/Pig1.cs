@@ -52,7 +52,7 @@ public class Pig1 : MonoBehaviour {
 			this.GetComponent<Rigidbody2D>().isKinematic = true;
 			this.GetComponent<ParticleSystem>().Play();
 			this.transform.tag = "Untagged";
-			// Collider is disabled first, but a pig already past 35 keeps scoring on repeat hits.
+			// The collider goes off first, so the engine sends this pig no further hits.
 			UIInstance.Grade += 500;
 			this.GetComponent<AudioSource>().clip = PigDieSound;
 			this.GetComponent<AudioSource>().Play();

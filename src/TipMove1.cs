@@ -111,8 +111,9 @@ public class TipMove1 : MonoBehaviour
                 }
 
                 tipLighting();
-                // Each song step moves the arrow 0.24 units; for tipRight 3 the left arrow sits at
-                // -1.82-0.48 = -2.30. PingPong bobs it between arrowBaseY and arrowBaseY+0.6 every 1.2 seconds.
+                // Each key number moves the arrow 0.24 units; for tipRight 3 the left arrow sits at
+                // -1.82-0.48 = -2.30. PingPong bobs it between arrowBaseY and arrowBaseY+0.6, up in
+                // 1.2 seconds and down in 1.2.
                 arrowLeft.transform.localPosition = new Vector3 ((-1.82f-0.24f*(tipRight-1)), arrowBaseY + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
                 arrowRight.transform.localPosition = new Vector3 (1.42f+0.24f*(tipRight-1), arrowBaseY + Mathf.PingPong(Time.time / 2, 0.6f), 1.25f);
 

@@ -224,8 +224,8 @@ public class fire : MonoBehaviour {
         StartCoroutine(change());
     }
     /// <summary>
-    /// Same as ChangeMaterial, but the icon index is one higher: from life 5, a hit of 1 hides
-    /// child 5.
+    /// Like ChangeMaterial, but it hides icons life+1 down to life+2-attackpower: from life 5, a
+    /// hit of 1 hides child 5.
     /// </summary>
     public void DemageBoss(int attackpower)
     {

@@ -43,8 +43,8 @@ public class handExercise : MonoBehaviour {
             NowGestureNum = 0;
         }
         CheckState(state);
-        // toLowerAngle is assigned only for Fist and the thumb-to-finger gestures, so a section
-        // that starts on another gesture reaches this call with a null array.
+        // toLowerAngle is assigned only for Fist and the thumb-to-finger gestures, so other
+        // gestures send the last array assigned (null before any).
         StartCoroutine(sendToLowerComputer(toLowerAngle));
     }
 

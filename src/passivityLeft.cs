@@ -84,8 +84,8 @@ public class passivityLeft : MonoBehaviour {
         float ringAngle = Mathf.Abs(float.Parse(fingerAngle[3]));
         float pinkAngle = Mathf.Abs(float.Parse(fingerAngle[4]));
 
-        // The thumb spreads its bend over three axes of the second joint and the z axis of the
-        // tip, at 0.3 of the reported angle.
+        // The thumb spreads its bend over three axes of the second joint (0.13, -0.3, 0.08) and
+        // the z axis of the tip (0.3).
         thumb2.transform.localEulerAngles = new Vector3(0.13f*thumbAngle, -0.3f * thumbAngle, 0.08f * thumbAngle);
         thumb3.transform.localEulerAngles = new Vector3(0, 0,0.3f*thumbAngle);
         // The bend is split along the finger at 0.5, 0.4 and 0.2 of the angle; a 100-degree

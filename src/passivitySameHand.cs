@@ -313,8 +313,8 @@ public class passivitySameHand : MonoBehaviour
                 //小指
                 pink1.transform.localEulerAngles = new Vector3(pink1x, pink1y,
                      Mathf.Lerp(pink1z, (float)0.2 * pinkMapping, Time.time / 4));
-                // Only the ThumbPinky pose tilts the pinky's second joint on x, so it turns toward
-                // the thumb.
+                // Here the pinky's second joint also tilts on x with the reading, so it turns
+                // toward the thumb.
                 pink2.transform.localEulerAngles = new Vector3((float)0.1 * pinkMapping, 0, (float)0.4 * pinkMapping);
                 pink3.transform.localEulerAngles = new Vector3(0, 0, (float)0.2 * pinkMapping);
                 break;
