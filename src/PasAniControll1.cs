@@ -281,12 +281,12 @@ public class PasAniControll1 : MonoBehaviour
 	/// The third argument is passed as a string to the host activity's u3dTTS method as its speed
 	/// value. runOne becomes true again only after the wait, not when speech finishes.
 	/// </summary>
-	IEnumerator playvoice (string speechText,float waittime,string sayspeed)
+	IEnumerator playvoice (string speechText,float delay,string sayspeed)
 	{
 		AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");  
 		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
 		jo.Call ("u3dTTS",speechText,sayspeed); 
-		yield return new WaitForSeconds (waittime);
+		yield return new WaitForSeconds (delay);
 		runOne = true;
 
 	}

@@ -144,16 +144,16 @@ public class animatorControll : MonoBehaviour
 
     }
     /// <summary>
-    /// Speaks speechText through the activity's u3dTTS, then after waittime seconds re-arms runOne
+    /// Speaks speechText through the activity's u3dTTS, then after delay seconds re-arms runOne
     /// so the next gesture can be announced.
     /// </summary>
-    IEnumerator playvoice(string speechText, float waittime)
+    IEnumerator playvoice(string speechText, float delay)
     {
 
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("u3dTTS", speechText, "6");
-        yield return new WaitForSeconds(waittime);
+        yield return new WaitForSeconds(delay);
         runOne = true;
 
     }
